@@ -1,0 +1,42 @@
+using System;
+#pragma warning disable 219
+#pragma warning disable 414
+#pragma warning disable 168
+#pragma warning disable 108
+#pragma warning disable 162
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Maps touch begin and end on this button to the helicopter's jumping flag.
+/// </summary>
+[Serializable]
+public class ChopperTransition_JS : MonoBehaviour
+{
+    protected ChopperMovement_JS chopperController;
+
+    public ChopperTransition_JS()
+    {
+    }
+
+    public virtual void Awake()
+    {
+        // Requires an object tagged as the helicopter with ChopperMovement_JS at Awake.
+        chopperController = ((ChopperMovement_JS)(((GameObject)(GameObject.FindGameObjectWithTag(Tags.helicopter))).GetComponent(typeof(ChopperMovement_JS))));
+    }
+
+    public virtual void OnTouchBegan()
+    {
+        chopperController.jumping = true;
+    }
+
+    public virtual void OnTouchEnd()
+    {
+        chopperController.jumping = false;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

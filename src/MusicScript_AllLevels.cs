@@ -1,0 +1,139 @@
+using System;
+#pragma warning disable 219
+#pragma warning disable 414
+#pragma warning disable 168
+#pragma warning disable 108
+#pragma warning disable 162
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Survives scene loads so playback continues between levels; each level's MusicManager decides the
+/// clip and whether music plays.
+/// </summary>
+[Serializable]
+public class MusicScript_AllLevels : MonoBehaviour
+{
+    protected float currentMusicTime;
+    protected bool shoudPlayMusic;
+    protected bool isPlaying;
+    protected GameObject musicManager;
+    protected MusicManager_JS musicManagerScr;
+    protected AudioClip musicManagerSound;
+    protected bool increaseVolume;
+
+    public MusicScript_AllLevels()
+    {
+    }
+
+    public virtual void Awake()
+    {
+        musicManager = GameObject.Find("MusicManager");
+        if ((bool)musicManager)
+        {
+            musicManagerScr = ((MusicManager_JS)(((GameObject)(GameObject.Find("MusicManager"))).GetComponent(typeof(MusicManager_JS))));
+        }
+        isPlaying = true;
+    }
+
+    public virtual void Start()
+    {
+        // Unity does not dedupe persistent objects, so a scene that also contains this object will
+        // have two music players.
+        DontDestroyOnLoad(gameObject);
+        if ((bool)musicManager)
+        {
+            shoudPlayMusic = musicManagerScr.playIndexMusic;
+        }
+        if (shoudPlayMusic)
+        {
+            PlayMusic();
+            IncreaseVolume();
+        }
+        else
+        {
+            if (!shoudPlayMusic)
+            {
+                StopMusic();
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+        currentMusicTime = audio.time;
+        if (increaseVolume)
+        {
+            // Fades in at 0.25 per second, which takes 4 s from silence to full volume.
+            audio.volume += Time.deltaTime * 0.25f;
+        }
+        // AudioSource clamps volume to 1, so this exact comparison does end the fade.
+        if (audio.volume == 1)
+        {
+            increaseVolume = false;
+        }
+    }
+
+    public virtual void OnLevelWasLoaded(int lvl)
+    {
+        CheckMusicManager();
+        // Restores the playback time saved in the last Update before the load, since Play() below
+        // starts again from the beginning.
+        audio.time = currentMusicTime;
+    }
+
+    public virtual void CheckMusicManager()
+    {
+        musicManager = GameObject.Find("MusicManager");
+        if ((bool)musicManager)
+        {
+            musicManagerScr = ((MusicManager_JS)(((GameObject)(GameObject.Find("MusicManager"))).GetComponent(typeof(MusicManager_JS))));
+            musicManagerSound = musicManagerScr.musicToPlay;
+            if (((bool)musicManagerSound) && musicManagerSound != audio.clip)
+            {
+                audio.clip = musicManagerSound;
+                IncreaseVolume();
+            }
+        }
+        // Runs even when no MusicManager is in the scene, using the script found for an earlier
+        // level.
+        shoudPlayMusic = musicManagerScr.playIndexMusic;
+        if (shoudPlayMusic)
+        {
+            PlayMusic();
+        }
+        else
+        {
+            if (!shoudPlayMusic)
+            {
+                StopMusic();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Starts the fade from silence; Update then raises the volume each frame.
+    /// </summary>
+    public virtual void IncreaseVolume()
+    {
+        audio.volume = 0;
+        increaseVolume = true;
+    }
+
+    public virtual void PlayMusic()
+    {
+        isPlaying = true;
+        audio.Play();
+    }
+
+    public virtual void StopMusic()
+    {
+        isPlaying = false;
+        audio.Stop();
+    }
+
+    public virtual void Main()
+    {
+    }
+}

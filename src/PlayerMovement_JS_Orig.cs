@@ -1,0 +1,11 @@
+using Boo.Lang.Runtime;
+
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so adding it to an object changes nothing.
+/// </summary>
+[System.Serializable]
+public class PlayerMovement_JS_Orig : MonoBehaviour
+{
+}

@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Spinning hazard that sends the player or helicopter back to a checkpoint on contact.
+/// </summary>
+[System.Serializable]
+public class SpinWood_JS : MonoBehaviour
+{
+    public float rotationSpeed;
+    public int directionOfRotation;
+    Transform trans;
+    Animator anim;
+    float randomValue;
+    public SpinWood_JS()
+    {
+    }
+    public void Awake()
+    {
+        trans = transform;
+        anim = (Animator) trans.GetComponent(typeof(Animator));
+    }
+    public void Start()
+    {
+        // OnEnable runs before Start, so only re-enables use this random phase.
+        randomValue = UnityEngine.Random.Range(0,1f);
+    }
+    public void OnEnable()
+    {
+        // Animator layer 0.
+        int t = 0;
+        // Only 1 or -1 start a spin. Other values leave the current state playing.
+        if(directionOfRotation == 1)
+        anim.Play("SpinNode_Pos_360",t,randomValue);
+        if(directionOfRotation == -1)
+        anim.Play("SpinNode_Neg_360",t,randomValue);
+        anim.SetFloat("FullRotationSpeed",rotationSpeed);
+    }
+    public void OnTriggerEnter(Collider col)
+    {
+        if(col.transform.tag == Tags.player)
+        {
+            ((PlayerMovement_JS) col.transform.GetComponent(typeof(PlayerMovement_JS))).CallBackToCheckpoint();
+        }
+        else if(col.tag == Tags.helicopter) {
+            ((ChopperMovement_JS) col.transform.GetComponent(typeof(ChopperMovement_JS))).CallBackToCheckpoint();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+#pragma warning disable 219
+#pragma warning disable 414
+#pragma warning disable 168
+#pragma warning disable 108
+#pragma warning disable 162
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Timer_For_Intro : MonoBehaviour
+{
+    protected float timer;
+
+    public Timer_For_Intro()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    /// <summary>
+    /// Shows elapsed seconds with two decimals; needs a GUIText on this object.
+    /// </summary>
+    public virtual void Update()
+    {
+        timer += Time.deltaTime;
+        guiText.text = timer.ToString("f2");
+    }
+
+    public virtual void Main()
+    {
+    }
+}
