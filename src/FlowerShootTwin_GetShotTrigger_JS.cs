@@ -13,7 +13,7 @@ public class FlowerShootTwin_GetShotTrigger_JS : MonoBehaviour
 	/// <summary>
 	/// Called by message from elsewhere; forwards the stun to the parent flower.
 	/// </summary>
-	void GetShot () 
+	public void GetShot () 
 	{
 		parentScript.GotShot();
 	}

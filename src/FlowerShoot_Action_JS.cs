@@ -81,7 +81,7 @@ public class FlowerShoot_Action_JS : MonoBehaviour
 	/// <summary>
 	/// Triggered by message; stops shooting for freezePause seconds.
 	/// </summary>
-	void GetShot()
+	public void GetShot()
 	{
 		anim.SetTrigger("GetShot");
 		canShoot 		= false;

@@ -13,7 +13,7 @@ public class FlowerStartEnd_TriggerOpen_JS : MonoBehaviour
 	/// <summary>
 	/// Called by message; opens the parent flower.
 	/// </summary>
-	void MakeHappy ()
+	public void MakeHappy ()
 	{
 		StartCoroutine(parentScript.OpenFlower());
 	}

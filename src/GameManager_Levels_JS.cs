@@ -77,7 +77,7 @@ public class GameManager_Levels_JS : MonoBehaviour
         this.achievementsObj = GameObject.Find("Achievements");
         // Only the controller for deviceType is fetched and the other stays null, so every later
         // use must branch on deviceType the same way.
-        if (this.deviceType == DeviceType.Keyboard)
+        if (this.deviceType == DeviceType.Computer)
             this.keyboardController = (KeyboardController_JS) this.trans.GetComponent(typeof(KeyboardController_JS));
         else if (this.deviceType == DeviceType.TouchDevice)
             this.iOSController = (iOS_Controller_JS) this.trans.GetComponent(typeof(iOS_Controller_JS));
@@ -120,7 +120,7 @@ public class GameManager_Levels_JS : MonoBehaviour
     public virtual void PlayerInFlower()
     {
         this.playerInFlower = true;
-        if (this.deviceType == DeviceType.Keyboard)
+        if (this.deviceType == DeviceType.Computer)
             this.keyboardController.canMove = false;
         else if (this.deviceType == DeviceType.TouchDevice)
             this.iOSController.canMove = false;
@@ -199,13 +199,13 @@ public class GameManager_Levels_JS : MonoBehaviour
     {
         if (active == 0)
         {
-            if (this.deviceType == DeviceType.Keyboard)
+            if (this.deviceType == DeviceType.Computer)
                 this.keyboardController.canMove = false;
             else if (this.deviceType == DeviceType.TouchDevice)
                 this.iOSController.canMove = false;
         }
         else if (active == 1)
-            if (this.deviceType == DeviceType.Keyboard)
+            if (this.deviceType == DeviceType.Computer)
                 this.keyboardController.canMove = true;
             else if (this.deviceType == DeviceType.TouchDevice)
                 this.iOSController.canMove = true;
