@@ -35,10 +35,9 @@ public class GameManagerGUI_Levels_JS : MonoBehaviour
     {
 		SplitBulletNumbers();
 		SplitCarrotNumber();
-		HearthNumber();
-		// lifesLimit is read after HearthNumber, so that call uses the previous step's limit; on
-		// the first step it is 0.
+		// lifesLimit is read before HearthNumber, so the lives show right from the first step.
 		lifesLimit = gameManagerScript.lifesLimit;
+		HearthNumber();
 	}
 	
 	public void SplitBulletNumbers()

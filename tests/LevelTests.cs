@@ -1,26 +1,13 @@
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class LevelTests : SceneTest
 {
-    static GameManager_Levels_JS Level(int world = 1, int level = 1)
-    {
-        var controller = Obj("GameController", "GameController");
-        controller.With<AudioSource>();
-        controller.With<KeyboardController_JS>();
-        return controller.With<GameManager_Levels_JS>(m =>
-        {
-            m.worldNumber = world;
-            m.levelNumber = level;
-            m.loadingCam = Obj("LoadingCam");
-            m.pauseBttn = Obj("PauseButton").With<EasyButton>();
-        });
-    }
-
     [Fact]
     public void J11_LevelStart_HidesLoadingAfterDelayAndCountsLevelObjects()
     {
-        var manager = Level(world: 2, level: 3);
+        var manager = LevelController(world: 2, level: 3);
         foreach (var tag in new[] { "HappyFlower", "HappyFlower", "MadMushroom", "CarrotCollect", "CarrotCollect", "BulletCollect", "BulletDrum" })
             Obj(tag, tag);
         Obj("HiddenCarrot", "CarrotCollect").SetActive(false);
@@ -44,8 +31,120 @@ public class LevelTests : SceneTest
     public void J11_SoundFadesInOnlyWhenSoundIsOn(int soundMute, float volumeAfterOneSecond)
     {
         PlayerPrefs.SetInt("SoundMute", soundMute);
-        Level();
+        LevelController();
         Engine.Run(1);
         Assert.Equal(volumeAfterOneSecond, AudioListener.volume, 2);
+    }
+
+    [Fact]
+    public void J12_KeyboardRunsTurnsJumpsTwiceInTheAirAndPauses()
+    {
+        var manager = LevelController();
+        Ground(-20, 20);
+        var hero = Hero(Vector3.zero);
+        var controller = hero.GetComponent<CharacterController>();
+        Input.SetAxis("Horizontal", 1);
+        Engine.Run(0.5f);
+        Input.SetAxis("Horizontal", 0);
+        Assert.InRange(hero.transform.position.x, -2.6f, -2f);
+        Assert.Equal(FaceDirection.FaceRight, hero.faceDirection);
+        Assert.Equal(280f, hero.transform.eulerAngles.y, 0);
+
+        Press("Jump");
+        Engine.Run(0.3f);
+        Assert.InRange(controller.velocity.y, 0f, 10f);
+        Press("Jump");
+        Assert.True(controller.velocity.y > 15f);
+        Engine.Run(0.3f);
+        Press("Jump");
+        Assert.True(controller.velocity.y < 10f);
+        Engine.Run(2);
+        Assert.True(controller.isGrounded);
+        Assert.Equal(0f, hero.transform.position.y, 1);
+
+        Input.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.True(manager.pauseGame);
+        Assert.True(manager.pauseScreen.activeSelf);
+        Assert.Equal(1e-5f, Time.timeScale);
+    }
+
+    [Fact]
+    public void J12_LockedControlsGiveNoInput()
+    {
+        var manager = LevelController();
+        Ground(-20, 20);
+        var hero = Hero(Vector3.zero);
+        Engine.Frame();
+        manager.ControlsActivation(0);
+        Input.SetAxis("Horizontal", 1);
+        Press("Jump");
+        Engine.Run(0.5f);
+        Assert.Equal(Vector3.zero, hero.transform.position);
+    }
+
+    [Fact]
+    public void J15_HeroPicksUpCarrotHeartAndBulletOnceAndTheHudShowsThem()
+    {
+        var manager = LevelController();
+        manager.lifesNum = 3;
+        Ground(-20, 20);
+        Hero(Vector3.zero);
+        var carrot = Carrot(new Vector3(-2, 0, 0));
+        var heart = Heart(new Vector3(-3.5f, 0, 0));
+        var bullet = BulletPickup(new Vector3(-5, 0, 0));
+        var hud = manager.GetComponent<GameManagerGUI_Levels_JS>();
+        Engine.Frame();
+        Assert.Equal("3", Shown(hud.lifesDigit01));
+
+        Input.SetAxis("Horizontal", 1);
+        while (manager.carrotCollected == 0) Engine.Frame();
+        Assert.False(carrot.collider.enabled);
+        Assert.False(carrot.renderer.enabled);
+        Engine.Run(1.2f);
+        Input.SetAxis("Horizontal", 0);
+        Engine.Frame();
+        Assert.Equal((1, 4, 1), (manager.carrotCollected, manager.lifesNum, manager.bullets));
+        Assert.Equal("001", Shown(hud.carrotDigit01, hud.carrotDigit02, hud.carrotDigit03));
+        Assert.Equal("01", Shown(hud.bulletDigit01, hud.bulletDigit02));
+        Assert.Equal("4", Shown(hud.lifesDigit01));
+        Engine.Run(0.5f);
+        Assert.True(carrot == null && bullet == null);
+        Assert.False(heart.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J15_CountersAreClampedAndTheHudShowsTheClampedValues()
+    {
+        var manager = LevelController();
+        Engine.Frame();
+        manager.carrotCollected = 1500;
+        manager.bullets = 150;
+        manager.lifesNum = 9;
+        Engine.Run(0.04f);
+        Assert.Equal((999, 99, 5), (manager.carrotCollected, manager.bullets, manager.lifesNum));
+        var hud = manager.GetComponent<GameManagerGUI_Levels_JS>();
+        Assert.Equal("999995", Shown(hud.carrotDigit01, hud.carrotDigit02, hud.carrotDigit03, hud.bulletDigit01, hud.bulletDigit02, hud.lifesDigit01));
+    }
+
+    [Fact]
+    public void J22_ElevatorCarriesTheHeroInItsZoneUntilOutOfReach()
+    {
+        LevelController();
+        var zone = Obj("RaycastZone");
+        zone.Box(40);
+        zone.With<RabyRaycastSwitch_JS>();
+        var elevator = Obj("Elevator", Tags.parentObject, new Vector3(0, -1.5f, 0));
+        elevator.With<BoxCollider>(b => b.size = new Vector3(3, 1, 3));
+        elevator.With<Animator>();
+        elevator.With<FlowerElevator_Action_JS>(e => { e.isHappy = true; e.horizontalSpeed = 2; });
+        var hero = Hero(Vector3.zero);
+        Engine.Run(2);
+        Assert.Same(elevator.transform, hero.transform.parent);
+        Assert.True(elevator.transform.position.x < -0.5f);
+        Assert.Equal(elevator.transform.position.x, hero.transform.position.x, 2);
+        Press("Jump");
+        Engine.Run(0.3f);
+        Assert.Null(hero.transform.parent);
     }
 }

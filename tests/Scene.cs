@@ -1,38 +1,33 @@
-using System;
-using System.Linq;
 using UnityEngine;
 
 // The stand-in's state is static, so tests run one at a time, each from an empty scene.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty scene, fresh time, input and saves.</summary>
+/// <summary>Each test starts from an empty scene, fresh time, input and saves; scenes are built
+/// with the example's builders (Scenes).</summary>
 public abstract class SceneTest
 {
-    protected SceneTest() => Engine.Reset();
+    protected static readonly Vector2 Center = new Vector2(Screen.width / 2f, Screen.height / 2f);
 
-    /// <summary>An object as a scene would hold it, optionally tagged, placed and parented.</summary>
-    protected static GameObject Obj(string name, string tag = null, Vector3 at = default, Transform parent = null)
+    protected SceneTest()
     {
-        var g = new GameObject(name);
-        if (tag != null) g.tag = tag;
-        g.transform.parent = parent;
-        g.transform.position = at;
-        return g;
+        Engine.Reset();
+        PlayerMovement_JS.jumping = PlayerMovement_JS.shooting = PlayerMovement_JS.jumpOn = false;
+        PlayerMovement_JS.inputHorizontal = 0;
     }
 
-    /// <summary>Ten blank textures named "0" to "9", as the digit displays take them.</summary>
-    protected static Texture2D[] Digits() => Enumerable.Range(0, 10).Select(i => new Texture2D { name = i.ToString() }).ToArray();
-
-    protected static string Shown(params Texture[] digits) => string.Concat(digits.Select(d => d.name));
-}
-
-public static class SceneExtensions
-{
-    /// <summary>Adds a component and sets its fields, as a scene file would before Awake.</summary>
-    public static T With<T>(this GameObject g, Action<T> set = null) where T : Component, new()
+    /// <summary>A button pressed for one frame.</summary>
+    protected static void Press(string button)
     {
-        var c = g.AddComponent<T>();
-        set?.Invoke(c);
-        return c;
+        Input.SetButton(button, true);
+        Engine.Frame();
+        Input.SetButton(button, false);
+    }
+
+    /// <summary>One frame with one touch.</summary>
+    protected static void Touch(int finger, TouchPhase phase, Vector2 at)
+    {
+        Input.SetTouches(new Touch { fingerId = finger, phase = phase, position = at });
+        Engine.Frame();
     }
 }
