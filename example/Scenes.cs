@@ -270,20 +270,22 @@ public static class Scenes
         WorldButton(1, slider.transform, controller);
     }
 
-    public static WorldChooseBttn_JS WorldButton(int world, Transform slider, GameController_WorldChoose_JS controller)
+    public static WorldChooseBttn_JS WorldButton(int world, Transform slider, GameController_WorldChoose_JS controller, int price = 0)
     {
-        var button = Button("World" + world, new Vector3((world - 1) * 10, 0, 0));
+        var button = Button("World" + world);
         button.transform.parent = slider;
+        button.transform.localPosition = new Vector3((world - 1) * 10, 0, 0);
         button.With<Animator>();
         button.With<AudioSource>();
-        var lockNote = Obj("LockNote", null, button.transform.position + new Vector3(0, -2, 0), button.transform);
-        lockNote.Box(1, false);
+        var lockNote = Button("LockNote", button.transform.position + new Vector3(0, -2, 0));
+        lockNote.transform.parent = button.transform;
         var mesh = Obj("FlowerMesh", null, button.transform.position, button.transform);
         mesh.Materials(2);
-        return button.With<WorldChooseBttn_JS>(b =>
+        var worldButton = button.With<WorldChooseBttn_JS>(b =>
         {
             b.buttonActive = world == 1;
             b.loadWorldLevel = world;
+            b.carrotsToUnlock = price;
             b.lockNoteUI = lockNote;
             b.flowerMesh = mesh.transform;
             b.worldNumberIcon = Obj("WorldNumber", null, default, button.transform).With<Renderer>();
@@ -292,6 +294,15 @@ public static class Scenes
             b.activeTexture = Tex("WorldActive");
             b.gameController = controller;
         });
+        lockNote.With<LockNoteUI_JS>(n =>
+        {
+            n.flowerToUnlock = worldButton;
+            n.textureOff = Tex("LockOff");
+            n.textureOn = Tex("LockOn");
+            n.digitPlanes = Enumerable.Range(1, 4).Select(i => Obj("PriceDigit" + i, null, default, lockNote.transform).With<Renderer>()).ToArray();
+            n.numbers = Digits();
+        });
+        return worldButton;
     }
 
     /// <summary>World 1's level select with level 1's button.</summary>

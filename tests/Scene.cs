@@ -24,6 +24,14 @@ public abstract class SceneTest
         Input.SetButton(button, false);
     }
 
+    /// <summary>A touch that begins and ends over a world point, seen by a Scenes.TouchCamera at x, y 0.</summary>
+    protected static void Tap(Vector3 at)
+    {
+        var pixel = new Vector2(Center.x + at.x * 72, Center.y + at.y * 72);
+        Touch(0, TouchPhase.Began, pixel);
+        Touch(0, TouchPhase.Ended, pixel);
+    }
+
     /// <summary>One frame with one touch.</summary>
     protected static void Touch(int finger, TouchPhase phase, Vector2 at)
     {
