@@ -79,12 +79,13 @@ public static class Scenes
     }
 
     /// <summary>The level's game controller: manager, keyboard controls, HUD, and the Achievements object.</summary>
-    public static GameManager_Levels_JS LevelController(int world = 1, int level = 1)
+    public static GameManager_Levels_JS LevelController(int world = 1, int level = 1, DeviceType device = DeviceType.Computer)
     {
         Obj("Achievements").With<AchievementsService>();
         var controller = Obj("GameController", Tags.gameController);
         controller.With<AudioSource>();
-        controller.With<KeyboardController_JS>();
+        if (device == DeviceType.Computer) controller.With<KeyboardController_JS>();
+        else TouchControls(controller);
         var numbers = Digits();
         GUITexture Digit(string name) => Obj(name).With<GUITexture>();
         controller.With<GameManagerGUI_Levels_JS>(g =>
@@ -96,13 +97,42 @@ public static class Scenes
         });
         var pauseScreen = Obj("PauseScreen");
         pauseScreen.SetActive(false);
+        var touch = controller.GetComponent<iOS_Controller_JS>();
         return controller.With<GameManager_Levels_JS>(m =>
         {
+            m.deviceType = device;
             m.worldNumber = world;
             m.levelNumber = level;
             m.loadingCam = Obj("LoadingCam");
             m.pauseBttn = Obj("PauseButton").With<EasyButton>();
+            m.pauseBttn.gameObject.With<PauseTransition_JS>();
             m.pauseScreen = pauseScreen;
+            if (touch == null) return;
+            m.joystickRun = touch.moveJoystick;
+            m.jumpBttn = touch.jumpButton;
+            m.shootBttn = touch.shootButton;
+        });
+    }
+
+    /// <summary>The touch widgets and the scripts they are wired to: joystick, run buttons, jump and shoot.</summary>
+    static iOS_Controller_JS TouchControls(GameObject controller)
+    {
+        var control = Obj("JoystickMoveCtrl");
+        control.With<CharacterController>();
+        var runButtons = Obj("RunButtons");
+        runButtons.With<ButtonsRun_JS>(b => b.joystickMoveCtrl = control.transform);
+        EasyButton Widget(string name) => Obj(name, null, default, runButtons.transform).With<EasyButton>();
+        return controller.With<iOS_Controller_JS>(c =>
+        {
+            c.joystickMoveCtrl = control.With<JoystickMoveCtrl_JS>();
+            c.moveJoystick = Obj("Joystick").With<EasyJoystick>();
+            c.jumpButton = Obj("JumpButton").With<EasyButton>();
+            c.jumpButton.gameObject.With<JumpTransition_JS>();
+            c.shootButton = Obj("ShootButton").With<EasyButton>();
+            c.shootButton.gameObject.With<ShootTransition_JS>();
+            c.moveLeftBttn = Widget("LeftButton");
+            c.moveRightBttn = Widget("RightButton");
+            c.buttonsTransition = runButtons;
         });
     }
 
