@@ -68,7 +68,7 @@ public class FlowerTrigger_JS : UnityEngine.MonoBehaviour
 		TunnelDoor_JS a= null;
 		// Walks tunnelDoors through the Boo runtime, casting each entry to TunnelDoor_JS. All
 		// doors open in parallel coroutines.
-		System.Collections.IEnumerator iterator1 = ((System.Collections.IEnumerator)Boo.Lang.Runtime.RuntimeServices.GetEnumerable(tunnelDoors));
+		System.Collections.IEnumerator iterator1 = Boo.Lang.Runtime.RuntimeServices.GetEnumerable(tunnelDoors).GetEnumerator();
 		while(iterator1.MoveNext())
 		{
 			object i1 = iterator1.Current;

@@ -12,9 +12,14 @@ public abstract class SceneTest
     protected SceneTest()
     {
         Engine.Reset();
+        Random.source = new System.Random(1);
         PlayerMovement_JS.jumping = PlayerMovement_JS.shooting = PlayerMovement_JS.jumpOn = false;
         PlayerMovement_JS.inputHorizontal = 0;
     }
+
+    /// <summary>A heart shot as PlayerShoot_JS fires it.</summary>
+    protected static void Fire(Vector3 from, Vector3 direction) =>
+        ((Transform)Object.Instantiate(Scenes.HeartShot(), from, Quaternion.identity)).GetComponent<HearthBullet_JS>().direction = direction;
 
     /// <summary>A button pressed for one frame.</summary>
     protected static void Press(string button)
