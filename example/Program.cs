@@ -28,6 +28,11 @@ public static class Program
 
         var digits = GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent<GameController_WorldChoose_JS>().digitGUI;
         Say($"carrots collected so far: {Scenes.Shown(digits)}");
+        GameObject.Find("RightSideButton").SendMessage("SlideRight");
+        var world = GameObject.Find("World1").transform;
+        Until(() => world.position.x == 0);
+        Say("the right side button slid world 1 into view");
+        Engine.Run(0.1f);
         Touch();
 
         Touch();

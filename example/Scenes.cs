@@ -282,7 +282,7 @@ public static class Scenes
         Obj("SceneManager").With<IndexSceneManager_JS>(m => { m.playButton = play; m.sceneCamera = camera.transform; });
     }
 
-    /// <summary>World select: the carrot total, the slider and world 1's button.</summary>
+    /// <summary>World select: the carrot total, the slider with world N's button on page N, a side button.</summary>
     static void WorldChoose()
     {
         TouchCamera();
@@ -298,13 +298,14 @@ public static class Scenes
             c.rightBttn = Obj("RightButton").With<EasyButton>();
         });
         WorldButton(1, slider.transform, controller);
+        Obj("RightSideButton").With<WorldSideButton_JS>(b => b.worldButtonsSlide = slider);
     }
 
     public static WorldChooseBttn_JS WorldButton(int world, Transform slider, GameController_WorldChoose_JS controller, int price = 0)
     {
         var button = Button("World" + world);
         button.transform.parent = slider;
-        button.transform.localPosition = new Vector3((world - 1) * 10, 0, 0);
+        button.transform.localPosition = new Vector3(world * 10, 0, 0);
         button.With<Animator>();
         button.With<AudioSource>();
         var lockNote = Button("LockNote", button.transform.position + new Vector3(0, -2, 0));

@@ -7,8 +7,6 @@ public class FlowerTests : SceneTest
 {
     static readonly Vector3 Right = new Vector3(1, 0, 0), Left = new Vector3(-1, 0, 0);
 
-    static int Count(string name) => Engine.Live().Count(g => g.name == name);
-
     /// <summary>An object with an animator, an audio source and a trigger box, as most flowers have.</summary>
     static GameObject Flower(string name, string tag = null, Vector3 at = default, Transform parent = null, float size = 1)
     {
@@ -17,26 +15,6 @@ public class FlowerTests : SceneTest
         flower.With<Animator>();
         flower.With<AudioSource>();
         return flower;
-    }
-
-    static ParticleSystem Particles(GameObject parent)
-    {
-        var particles = Obj("Particles", null, parent.transform.position, parent.transform).With<ParticleSystem>();
-        particles.Play();
-        return particles;
-    }
-
-    static MadMushroom_Controller_JS Mushroom(Vector3 at, bool makeFlowersSad = false)
-    {
-        var mushroom = Obj("MadMushroom", Tags.madMushroom, at);
-        mushroom.With<CharacterController>();
-        mushroom.With<BoxCollider>(b => b.isTrigger = true);
-        mushroom.With<Animator>();
-        mushroom.With<AudioSource>();
-        var geos = Obj("MushGeos", null, at, mushroom.transform);
-        geos.With<Renderer>();
-        mushroom.With<MadMush_Raycast_JS>();
-        return mushroom.With<MadMushroom_Controller_JS>(m => { m.sleepParticles = Particles(mushroom); m.mushGeos = geos; m.makeFlowersSad = makeFlowersSad; });
     }
 
     [Fact]

@@ -150,7 +150,7 @@ public class MenuTests : SceneTest
     WorldChooseBttn_JS WorldTwo(int carrots, bool unlocked = false)
     {
         PlayerPrefs.SetInt("CarrotCollected", carrots);
-        PlayerPrefs.SetInt("CurrentWorld", 1);
+        PlayerPrefs.SetInt("CurrentWorld", 2);
         if (unlocked) PlayerPrefs.SetInt("WorldActive_02", 1);
         var controller = WorldChoose();
         var world = WorldButton(2, controller.worldButtonsSlider.transform, controller, 25);

@@ -25,8 +25,6 @@ public class PlayTests : SceneTest
         return (manager, Hero(Vector3.zero));
     }
 
-    static int Count(string name) => Engine.Live().Count(g => g.name == name);
-
     [Fact]
     public void J13_JoystickDrivesTheHeroAndTouchButtonsJumpShootAndPause()
     {

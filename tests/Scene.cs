@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using static Scenes;
 
 // The stand-in's state is static, so tests run one at a time, each from an empty scene.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -42,5 +44,44 @@ public abstract class SceneTest
     {
         Input.SetTouches(new Touch { fingerId = finger, phase = phase, position = at });
         Engine.Frame();
+    }
+
+    protected static int Count(string name) => Engine.Live().Count(g => g.name == name);
+
+    protected static ParticleSystem Particles(GameObject parent)
+    {
+        var particles = Obj("Particles", null, parent.transform.position, parent.transform).With<ParticleSystem>();
+        particles.Play();
+        return particles;
+    }
+
+    /// <summary>A mad mushroom facing +x, with its head, sight, gun and dust trail.</summary>
+    protected static MadMushroom_Controller_JS Mushroom(Vector3 at, bool makeFlowersSad = false)
+    {
+        var mushroom = Obj("MadMushroom", Tags.madMushroom, at);
+        mushroom.With<CharacterController>();
+        mushroom.With<BoxCollider>(b => b.isTrigger = true);
+        mushroom.With<Animator>();
+        mushroom.With<AudioSource>();
+        var geos = Obj("MushGeos", null, at, mushroom.transform);
+        geos.With<Renderer>();
+        var head = Obj("Head", null, at + new Vector3(0, 1.5f, 0), mushroom.transform);
+        head.With<SphereCollider>(c => c.isTrigger = true);
+        head.With<MadMush_JumpOn_JS>();
+        var bullet = Obj("MushroomBullet");
+        bullet.With<SphereCollider>(c => { c.radius = 0.2f; c.isTrigger = true; });
+        bullet.With<Rigidbody>();
+        bullet.With<MushroomBullet_JS>();
+        var bonus = Obj("MushBonus");
+        bonus.With<Rigidbody>();
+        mushroom.With<MadMush_Raycast_JS>(r => { r.layerMask = -1; r.rayYOffset = 0.5f; });
+        mushroom.With<MadMush_Shoot_JS>(s => { s.bullet = Engine.Prefab(bullet).transform; s.bulletGun = head.transform; s.bulletSpeed = 5; });
+        mushroom.With<MadMush_DustTrail>(d => d.dustTrail = Particles(mushroom));
+        return mushroom.With<MadMushroom_Controller_JS>(m =>
+        {
+            m.sleepParticles = Particles(mushroom); m.mushGeos = geos; m.makeFlowersSad = makeFlowersSad;
+            m.rotateDirection = 90; m.stuckLimit = 100;
+            m.bonusObject = Engine.Prefab(bonus).transform; m.bonusObjectGun = head.transform; m.particleBurstDie = Burst().transform;
+        });
     }
 }
