@@ -159,7 +159,7 @@ namespace UnityEngine
         /// <summary>The host may seed it for a repeatable run.</summary>
         public static System.Random source = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
-        public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + source.Next(0, 1_000_001) / 1_000_000f * (max - min);
     }
 
     public struct Ray

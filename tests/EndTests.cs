@@ -9,9 +9,7 @@ public class EndTests : SceneTest
 
     static MadMushroom_Controller_JS Watching(Vector3 hero, bool walkShoot = false)
     {
-        LevelController();
-        Ground(-20, 20);
-        Hero(hero);
+        Level(hero: hero);
         var zone = Obj("SightZone");
         zone.Box(6);
         zone.With<MushroomRaycastSwitch_JS>();
@@ -95,10 +93,8 @@ public class EndTests : SceneTest
     [Fact]
     public void J29_LandingOnAMushroomsHeadKillsItOnce()
     {
-        var manager = LevelController();
-        Ground(-20, 20);
         var mushroom = Mushroom(Vector3.zero);
-        var hero = Hero(new Vector3(0, 4, 0));
+        var (manager, hero) = Level(hero: new Vector3(0, 4, 0));
         Engine.Run(0.3f);
         Assert.Equal(1, manager.mushKilled);
         Assert.True(hero.GetComponent<CharacterController>().velocity.y > 10);
@@ -139,9 +135,7 @@ public class EndTests : SceneTest
     [Fact]
     public void J30_DecorAnswersItsCurvesAndTheHerosContact()
     {
-        LevelController();
-        Ground(-20, 20);
-        Hero(Vector3.zero);
+        Level();
         var hammer = Obj("Hammer");
         var hammerAnim = hammer.With<Animator>();
         var head = Obj("HammerHead").With<AudioSource>();
@@ -184,9 +178,7 @@ public class EndTests : SceneTest
     [Fact]
     public void J30_TheColliderSwitchLetsTheHeroThroughASolidFlower()
     {
-        LevelController();
-        Ground(-20, 20);
-        var hero = Hero(new Vector3(0, 3, 0));
+        var (_, hero) = Level(hero: new Vector3(0, 3, 0));
         var solid = Obj("FlyFlowerBody", null, new Vector3(0, 0.5f, 0));
         var body = solid.Box(1, false);
         var pass = Obj("PassZone", null, new Vector3(0, 1, 0));
@@ -199,9 +191,7 @@ public class EndTests : SceneTest
     [Fact]
     public void J30_ATipPausesTheGameUntilFireAndATipTouchLoadsOn()
     {
-        LevelController();
-        Ground(-20, 20);
-        Hero(Vector3.zero);
+        Level();
         var screen = Obj("TipScreen");
         screen.With<Renderer>();
         screen.With<TipScreen_JS>();

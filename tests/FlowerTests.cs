@@ -65,9 +65,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J20_ACheeredJumpFlowerBouncesTheHeroWithATrail()
     {
-        LevelController();
-        Ground(-10, 10);
-        var hero = Hero(Vector3.zero);
+        var (_, hero) = Level();
         var flower = JumpFlower(new Vector3(-3, 0, 0));
         Fire(new Vector3(0, 2, 0), Left);
         Engine.Run(0.5f);
@@ -83,9 +81,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J20_NoBounceFromASadFlowerOrFromAnythingButTheHerosController()
     {
-        LevelController();
-        Ground(-10, 10);
-        var hero = Hero(Vector3.zero);
+        var (_, hero) = Level();
         JumpFlower(new Vector3(-3, 0, 0));
         var happy = JumpFlower(new Vector3(6, 0, 0));
         happy.isHappy = true;
@@ -176,9 +172,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J23_PressingTheFlowerTriggerOpensEveryDoorOnce()
     {
-        LevelController();
-        Ground(-10, 10);
-        var hero = Hero(Vector3.zero);
+        var (_, hero) = Level();
         var doors = new[] { Door(-6), Door(-8) };
         var press = Flower("FlowerTrigger", null, new Vector3(-2, 0, 0));
         var trigger = press.With<FlowerTrigger_JS>(t => { t.tunnelDoors = doors; t.redParticles = Particles(press); });
@@ -227,9 +221,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J24_AShootingFlowerFiresAlongItsUpAxisAndItsBulletSendsTheHeroBack()
     {
-        var manager = LevelController();
-        Ground(-10, 10);
-        Hero(Vector3.zero);
+        var (manager, _) = Level();
         ShootingFlower(new Vector3(6, 0, 0), 90);
         Engine.Run(3.5f);
         Assert.Equal(4, manager.lifesNum);
@@ -256,9 +248,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J24_AKillerFlowerHurtsOnTouch()
     {
-        var manager = LevelController();
-        Ground(-10, 10);
-        Hero(Vector3.zero);
+        var (manager, _) = Level();
         var flower = ShootingFlower(new Vector3(0, 0, 0), 0);
         flower.killPlayer = true;
         flower.canShoot = false;
@@ -312,9 +302,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J25_AHeartOnTheGetShotTriggerDelaysTheNextShotAndTouchingItHurts()
     {
-        var manager = LevelController();
-        Ground(-10, 10);
-        Hero(new Vector3(-4, 0, 0));
+        var (manager, _) = Level(hero: new Vector3(-4, 0, 0));
         var twins = Twins();
         twins[0].getShotPause = 5;
         Fire(new Vector3(-2, 2, 0), Right);
@@ -348,9 +336,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J26_AHeartOpensATeleportFlowerThatSendsTheHeroToItsPartner()
     {
-        var manager = LevelController();
-        Ground(-10, 20);
-        var hero = Hero(Vector3.zero);
+        var (manager, hero) = Level();
         var entry = Teleport(-4, StartState.Close);
         var exit = Teleport(12, StartState.Open);
         entry.outputFlower = exit;
@@ -384,9 +370,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J26_AFlowerWithoutAPartnerDoesNothingWhenEntered()
     {
-        var manager = LevelController();
-        Ground(-10, 10);
-        var hero = Hero(Vector3.zero);
+        var (manager, hero) = Level();
         Teleport(0, StartState.Open);
         Engine.Run(2.5f);
         Assert.False(manager.playerInFlower);
@@ -449,9 +433,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J28_AWokenRedMushroomBouncesTheHeroAndRevealsItsEmitObjects()
     {
-        LevelController();
-        Ground(-10, 10);
-        var hero = Hero(Vector3.zero);
+        var (_, hero) = Level();
         var red = RedMushroom(new Vector3(-3, 0, 0));
         Fire(new Vector3(0, 2, 0), Left);
         Engine.Run(0.8f);
@@ -471,9 +453,7 @@ public class FlowerTests : SceneTest
     [Fact]
     public void J28_ASleepingRedMushroomDoesNotBounce()
     {
-        LevelController();
-        Ground(-10, 10);
-        var hero = Hero(Vector3.zero);
+        var (_, hero) = Level();
         var red = RedMushroom(new Vector3(-3, 0, 0));
         Input.SetAxis("Horizontal", 1);
         Engine.Run(0.6f);

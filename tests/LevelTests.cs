@@ -39,9 +39,7 @@ public class LevelTests : SceneTest
     [Fact]
     public void J12_KeyboardRunsTurnsJumpsTwiceInTheAirAndPauses()
     {
-        var manager = LevelController();
-        Ground(-20, 20);
-        var hero = Hero(Vector3.zero);
+        var (manager, hero) = Level();
         var controller = hero.GetComponent<CharacterController>();
         Input.SetAxis("Horizontal", 1);
         Engine.Run(0.5f);
@@ -72,9 +70,7 @@ public class LevelTests : SceneTest
     [Fact]
     public void J12_LockedControlsGiveNoInput()
     {
-        var manager = LevelController();
-        Ground(-20, 20);
-        var hero = Hero(Vector3.zero);
+        var (manager, hero) = Level();
         Engine.Frame();
         manager.ControlsActivation(0);
         Input.SetAxis("Horizontal", 1);
@@ -86,10 +82,8 @@ public class LevelTests : SceneTest
     [Fact]
     public void J15_HeroPicksUpCarrotHeartAndBulletOnceAndTheHudShowsThem()
     {
-        var manager = LevelController();
+        var (manager, _) = Level();
         manager.lifesNum = 3;
-        Ground(-20, 20);
-        Hero(Vector3.zero);
         var carrot = Carrot(new Vector3(-2, 0, 0));
         var heart = Heart(new Vector3(-3.5f, 0, 0));
         var bullet = BulletPickup(new Vector3(-5, 0, 0));

@@ -18,13 +18,6 @@ public class HeldButton : MonoBehaviour
 
 public class PlayTests : SceneTest
 {
-    static (GameManager_Levels_JS, PlayerMovement_JS) Level(DeviceType device = DeviceType.Computer, int world = 1, int level = 1)
-    {
-        var manager = LevelController(world, level, device);
-        Ground(-30, 30);
-        return (manager, Hero(Vector3.zero));
-    }
-
     [Fact]
     public void J13_JoystickDrivesTheHeroAndTouchButtonsJumpShootAndPause()
     {

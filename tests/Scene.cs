@@ -46,6 +46,14 @@ public abstract class SceneTest
         Engine.Frame();
     }
 
+    /// <summary>A level's controller, ground from x -30 to 30 and the hero.</summary>
+    protected static (GameManager_Levels_JS, PlayerMovement_JS) Level(DeviceType device = DeviceType.Computer, Vector3 hero = default)
+    {
+        var manager = LevelController(1, 1, device);
+        Ground(-30, 30);
+        return (manager, Hero(hero));
+    }
+
     protected static int Count(string name) => Engine.Live().Count(g => g.name == name);
 
     protected static ParticleSystem Particles(GameObject parent)
