@@ -179,9 +179,10 @@ public static class Scenes
         return Engine.Prefab(heart).transform;
     }
 
-    static GameObject Pickup(string name, string tag, Vector3 at)
+    /// <summary>A pickup's trigger box, animator, audio and renderer, optionally under a parent.</summary>
+    public static GameObject Pickup(string name, string tag, Vector3 at, Transform parent = null)
     {
-        var pickup = Obj(name, tag, at);
+        var pickup = Obj(name, tag, at, parent);
         pickup.Box();
         pickup.With<Animator>();
         pickup.With<AudioSource>();
@@ -203,9 +204,7 @@ public static class Scenes
     {
         var bonus = Obj("HeartBonus");
         bonus.With<Rigidbody>();
-        var carrot = Pickup("BonusCarrot", Tags.carrotCollect, default);
-        carrot.transform.parent = bonus.transform;
-        carrot.With<CarrotCollect_Bonus_JS>(c => c.particleBurst = Burst());
+        Pickup("BonusCarrot", Tags.carrotCollect, default, bonus.transform).With<CarrotCollect_Bonus_JS>(c => c.particleBurst = Burst());
         Engine.Prefab(bonus);
         var stars = Engine.Prefab(Obj("StarBurst"));
         var flower = Obj("HappyFlower", Tags.happyFlower, at);

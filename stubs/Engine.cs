@@ -60,7 +60,7 @@ namespace UnityEngine
             Physics.Step();
             Each("Update");
             foreach (var co in coroutines.ToList())
-                if (!co.done && (co.wakeAt < 0 ? co.frame < frameCount : Time.clock >= co.wakeAt)) Step(co);
+                if (!co.done && co.frame < frameCount && (co.wakeAt < 0 || Time.clock >= co.wakeAt)) Step(co);
             Each("LateUpdate");
             foreach (var o in toDestroy.ToList()) { if (o is GameObject g) MarkDestroyed(g); else DestroyComponent((Component)o); }
             toDestroy.Clear();

@@ -349,6 +349,7 @@ public class FlowerTests : SceneTest
         Input.SetAxis("Horizontal", 1);
         while (!manager.playerInFlower) Engine.Frame();
         Input.SetAxis("Horizontal", 0);
+        Engine.Frame();
         var keyboard = manager.GetComponent<KeyboardController_JS>();
         Assert.False(keyboard.canMove);
         Engine.Run(1.9f);

@@ -141,4 +141,56 @@ public class LevelTests : SceneTest
         Engine.Run(0.3f);
         Assert.Null(hero.transform.parent);
     }
+
+    [Fact]
+    public void J11_TheStartFlowerHoldsTheHeroThenOpensAndGivesControlsBack()
+    {
+        var (manager, _) = Level();
+        var flower = StartEndFlower(FlowerType.StartLevel, Vector3.zero);
+        var keyboard = manager.GetComponent<KeyboardController_JS>();
+        Engine.Run(0.9f);
+        Assert.True(manager.playerInFlower && !keyboard.canMove && !flower.flowerOpen);
+        Engine.Run(0.2f);
+        Assert.True(flower.flowerOpen && !keyboard.canMove);
+        Engine.Run(0.8f);
+        Assert.True(keyboard.canMove && !manager.playerInFlower);
+    }
+
+    [Fact]
+    public void J15_LegacyPickupsCountForTheHelicopterTooAndBonusCarrotsForTheHero()
+    {
+        var (manager, _) = Level(DeviceType.TouchDevice);
+        var heli = Obj("Helicopter", Tags.helicopter, new Vector3(10, 0, 0));
+        heli.Box(1, false);
+        heli.With<Rigidbody>();
+        GameObject Legacy(string tag)
+        {
+            var pickup = Pickup("Legacy", tag, heli.transform.position);
+            pickup.With<Animation>();
+            return pickup;
+        }
+        var carrot = Legacy(Tags.carrotCollect).With<CarrotCollect_Legacy_JS>(c => c.particleBurst = Burst());
+        Legacy(Tags.bulletCollect).With<Collectible_BulletLegacy_JS>(c => c.particleBurst = Burst());
+        BulletPickup(heli.transform.position);
+        var bonus = Obj("Bonus");
+        Pickup("BonusCarrot", Tags.carrotCollect, Vector3.zero, bonus.transform).With<CarrotCollect_Bonus_JS>(c => c.particleBurst = Burst());
+        Engine.Run(0.1f);
+        Assert.Equal((2, 1), (manager.carrotCollected, manager.bullets));
+        Engine.Run(0.5f);
+        Assert.True(carrot == null && bonus == null);
+    }
+
+    [Fact]
+    public void J15_AFormationSpawnsItsPickupsInItsSlotsAndTurnsThem()
+    {
+        var formation = Obj("Formation", null, new Vector3(0, 5, 0));
+        for (int i = 1; i <= 3; i++) Obj("carrotPos_" + i, null, new Vector3(i, 5, 0), formation.transform);
+        var pickup = Engine.Prefab(Obj("FormationCarrot"));
+        formation.With<HeartRotateFormation_JS>(f => { f.numberOfcarrots = 3; f.carrotObject = pickup.transform; f.rotationSpeed = new Vector3(0, 0, 90); });
+        Engine.Run(1);
+        Assert.Equal(3, Count("FormationCarrot(Clone)"));
+        var first = formation.transform.Find("carrotPos_1").GetChild(0);
+        Assert.Equal(6f, first.position.y, 1);
+        Assert.Equal(0f, first.position.x, 1);
+    }
 }

@@ -302,6 +302,9 @@ public class MenuTests : SceneTest
         Engine.Frame();
         Tap(default);
         Assert.False(PlayerPrefs.HasKey("CarrotCollected"));
+        PlayerPrefs.SetInt("CurrentWorld", 2);
+        GameObject.Find("Reset").SendMessage("OnMouseDown");
+        Assert.False(PlayerPrefs.HasKey("CurrentWorld"));
         settings.SendMessage("BackHome");
         Engine.Frame();
         Assert.Equal("WorldChoose", Application.loadedLevelName);

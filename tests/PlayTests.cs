@@ -159,6 +159,16 @@ public class PlayTests : SceneTest
     }
 
     [Fact]
+    public void J16_AMadMushroomsTouchHurtsLikeItsBullet()
+    {
+        var (manager, _) = Level();
+        manager.carrotCollected = 5;
+        Mushroom(new Vector3(0.5f, 0, 0));
+        Engine.Frame();
+        Assert.InRange(manager.carrotCollected, 2, 4);
+    }
+
+    [Fact]
     public void J16_AThrowNeverExceedsTheCarrotsHeld()
     {
         var (manager, hero) = Level();
