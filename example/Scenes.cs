@@ -84,8 +84,9 @@ public static class Scenes
         Obj("Achievements").With<AchievementsService>();
         var controller = Obj("GameController", Tags.gameController);
         controller.With<AudioSource>();
+        iOS_Controller_JS touch = null;
         if (device == DeviceType.Computer) controller.With<KeyboardController_JS>();
-        else TouchControls(controller);
+        else touch = TouchControls(controller);
         var numbers = Digits();
         GUITexture Digit(string name) => Obj(name).With<GUITexture>();
         controller.With<GameManagerGUI_Levels_JS>(g =>
@@ -97,7 +98,6 @@ public static class Scenes
         });
         var pauseScreen = Obj("PauseScreen");
         pauseScreen.SetActive(false);
-        var touch = controller.GetComponent<iOS_Controller_JS>();
         return controller.With<GameManager_Levels_JS>(m =>
         {
             m.deviceType = device;
