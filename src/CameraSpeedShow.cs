@@ -14,6 +14,7 @@ public class CameraSpeedShow : MonoBehaviour
 
     public virtual void Awake() {
         trans = transform;
+        oldPos = trans.position;
     }
     
     /// <summary>

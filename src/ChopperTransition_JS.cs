@@ -26,7 +26,7 @@ public class ChopperTransition_JS : MonoBehaviour
         chopperController = ((ChopperMovement_JS)(((GameObject)(GameObject.FindGameObjectWithTag(Tags.helicopter))).GetComponent(typeof(ChopperMovement_JS))));
     }
 
-    public virtual void OnTouchBegan()
+    public virtual void OnTouchBegin()
     {
         chopperController.jumping = true;
     }

@@ -12,10 +12,8 @@ public class FlowerFly_Action_JS : MonoBehaviour {
 	public void Awake () {
 		trans = transform;
 		anim = trans.GetComponent<Animator>();
-	}
-	
-	public void Start () {
-		// With 6 idles, flooring gives 0 to 6, so numberOfIdles + 1 values are possible.
+		// Drawn here, before OnEnable uses it. With 6 idles, flooring gives 0 to 6, so
+		// numberOfIdles + 1 values are possible.
 		idleSpinRand = Random.Range(0f, numberOfIdles+0.99f);
 		idleSpinRand = Mathf.FloorToInt(idleSpinRand);
 	}

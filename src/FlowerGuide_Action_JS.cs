@@ -60,14 +60,15 @@ public class FlowerGuide_Action_JS : MonoBehaviour {
 	public IEnumerator ActivateBridge () {
 		audio.Play();
 		yield return new WaitForSeconds(pauseBeforeBridge);
-		for(var i=0; i<bridgeFlowers.Length; ++i) {
+		// Stops once the guide turns sad, so the bridge follows the guide's state.
+		for(var i=0; i<bridgeFlowers.Length && isHappy; ++i) {
 			bridgeFlowers[i].GetComponent<FlowerBridge_Action_JS>().MakeHappy();
 			yield return new WaitForSeconds(pausePerBridge);
 		}
 	}
 
 	public IEnumerator DeactivateBridge () {
-		for(var i=0; i<bridgeFlowers.Length; ++i) {
+		for(var i=0; i<bridgeFlowers.Length && !isHappy; ++i) {
 			bridgeFlowers[i].GetComponent<FlowerBridge_Action_JS>().MakeSad();
 			yield return new WaitForSeconds(pausePerBridge);
 		}

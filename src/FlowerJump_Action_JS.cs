@@ -26,7 +26,7 @@ public class FlowerJump_Action_JS : MonoBehaviour {
 		if (!isHappy) {
 			isHappy = true;
 			anim.SetTrigger("HappyTrigger");
-			if (jumpSound) audio.PlayOneShot(jumpSound);
+			if (getHappySound) audio.PlayOneShot(getHappySound);
 		}
 	}
 

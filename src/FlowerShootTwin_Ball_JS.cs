@@ -26,7 +26,7 @@ public class FlowerShootTwin_Ball_JS : MonoBehaviour
 	void Update () 
 	{
 		direction = flowerDirection * ballSpeed;
-		trans.Translate(direction * Time.deltaTime);
+		trans.Translate(direction * Time.deltaTime, Space.World);
 		// Random jitter per frame; a ballRotateSpeed of 0 stops the spin.
 		trans.Rotate(Random.Range(0,ballRotateSpeed), Random.Range(0,ballRotateSpeed), Random.Range(0,ballRotateSpeed));
 	}

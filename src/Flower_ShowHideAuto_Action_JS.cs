@@ -52,10 +52,10 @@ public class Flower_ShowHideAuto_Action_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		// The first switch happens once counter reaches timePause. With showPause 1, startDelay 2
-		// and start time 0, counter begins at -2 and timePause at 1, so the first switch comes
-		// after about 3 s.
-		timePause = UnityEngine.Time.time + showPause;
+		// The first switch happens once counter reaches timePause. With a visible start, showPause
+		// 1, startDelay 2 and start time 0, counter begins at -2 and timePause at 1, so the first
+		// switch comes after about 3 s; a hidden start waits hidePause instead.
+		timePause = UnityEngine.Time.time + (visible ? showPause : hidePause);
 		counter = UnityEngine.Time.time - startDelay;
 		// Pushes counter back a further 0.5 to 2 s, so flowers that share settings fall out of
 		// step.

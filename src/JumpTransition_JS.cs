@@ -25,7 +25,7 @@ public class JumpTransition_JS : UnityEngine.MonoBehaviour
         }
     }
 
-    public virtual void OnTouchBegan()
+    public virtual void OnTouchBegin()
     {
         this.jumpOn = true;
     }

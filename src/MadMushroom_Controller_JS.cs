@@ -482,8 +482,8 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 		if (isAlive)
 		{
 			this.patroolingState = false;
-			this.shootingState = true;
-			this.chasingState = false;
+			this.shootingState = false;
+			this.chasingState = true;
 		}
 	}
 

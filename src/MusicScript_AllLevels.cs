@@ -78,8 +78,8 @@ public class MusicScript_AllLevels : MonoBehaviour
     public virtual void OnLevelWasLoaded(int lvl)
     {
         CheckMusicManager();
-        // Restores the playback time saved in the last Update before the load, since Play() below
-        // starts again from the beginning.
+        // Restores the playback time saved in the last Update before the load (0 for a new clip),
+        // since Play() below starts again from the beginning.
         audio.time = currentMusicTime;
     }
 
@@ -93,12 +93,16 @@ public class MusicScript_AllLevels : MonoBehaviour
             if (((bool)musicManagerSound) && musicManagerSound != audio.clip)
             {
                 audio.clip = musicManagerSound;
+                // A new clip starts from its beginning, not at the old clip's time.
+                currentMusicTime = 0;
                 IncreaseVolume();
             }
         }
-        // Runs even when no MusicManager is in the scene, using the script found for an earlier
-        // level.
-        shoudPlayMusic = musicManagerScr.playIndexMusic;
+        // With no MusicManager in this scene, the choice made for an earlier level stands.
+        if ((bool)musicManagerScr)
+        {
+            shoudPlayMusic = musicManagerScr.playIndexMusic;
+        }
         if (shoudPlayMusic)
         {
             PlayMusic();

@@ -323,7 +323,6 @@ public class PlayerMovement_JS : MonoBehaviour
     {
         footClatter = false;
         sleep = false;
-        verticalMove = damageJump;
         horizontal = damageHorizontalMove;
     }
 
@@ -362,6 +361,8 @@ public class PlayerMovement_JS : MonoBehaviour
             }
             canMove = false;
             damage = true;
+            // One upward kick per hit; DamageJump keeps the push sideways while Damage plays.
+            verticalMove = damageJump;
             // Losing a life happens only when the damage throw returns false.
             if (!damageThrow.ThrowCollectibles())
             {

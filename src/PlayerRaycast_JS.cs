@@ -42,20 +42,17 @@ public class PlayerRaycast_JS : MonoBehaviour
         if (raycastOn && !playerDead)
         {
             rayDir = trans.TransformDirection(Vector3.down);
-            if (Physics.Raycast(trans.position, rayDir, out hit, rayLength))
+            if (Physics.Raycast(trans.position, rayDir, out hit, rayLength) && ((Component)(hit.transform)).tag == Tags.parentObject)
             {
                 // Any object with the parentObject tag must carry FlowerElevator_Action_JS,
                 // otherwise this line throws.
-                if (((Component)(hit.transform)).tag == Tags.parentObject)
-                {
-                    trans.parent = hit.transform;
-                    ((FlowerElevator_Action_JS)(((Component)(hit.transform)).GetComponent(typeof(FlowerElevator_Action_JS)))).isRabyOn = true;
-                }
+                trans.parent = hit.transform;
+                ((FlowerElevator_Action_JS)(((Component)(hit.transform)).GetComponent(typeof(FlowerElevator_Action_JS)))).isRabyOn = true;
             }
             else
             {
-                // Unparents as soon as nothing is within rayLength below, or the hero would keep
-                // following the platform.
+                // Unparents as soon as no platform is within rayLength below, or the hero would
+                // keep following the platform.
                 if (trans.parent != null)
                 {
                     trans.parent = null;

@@ -24,7 +24,7 @@ public class ShootTransition_JS : UnityEngine.MonoBehaviour
         }
     }
 
-    public virtual void OnTouchBegan()
+    public virtual void OnTouchBegin()
     {
         this.shoot = true;
     }

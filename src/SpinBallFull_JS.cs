@@ -21,11 +21,7 @@ public class SpinBallFull_JS : MonoBehaviour
     {
         trans = transform;
         anim = (Animator) trans.GetComponent(typeof(Animator));
-    }
-    public void Start()
-    {
-        // OnEnable runs before Start, so the first play uses 0 and only later re-enables get this
-        // random phase.
+        // Drawn here because OnEnable, which plays from this random phase, runs before Start.
         randomValue = UnityEngine.Random.Range(0,1f);
     }
     public void OnEnable()

@@ -19,10 +19,7 @@ public class SpinWood_JS : MonoBehaviour
     {
         trans = transform;
         anim = (Animator) trans.GetComponent(typeof(Animator));
-    }
-    public void Start()
-    {
-        // OnEnable runs before Start, so only re-enables use this random phase.
+        // Drawn here because OnEnable, which plays from this random phase, runs before Start.
         randomValue = UnityEngine.Random.Range(0,1f);
     }
     public void OnEnable()

@@ -34,6 +34,7 @@ public class WoodTrap_JS : MonoBehaviour {
 		timeDelayUp = goUpPause + Time.time;
 		timeDelayDwn = goDwnPause + Time.time;
 		loopingStarted = false;
+		startLooping = false;
 	}
 
 	public void FixedUpdate () {

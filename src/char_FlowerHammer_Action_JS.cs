@@ -75,10 +75,10 @@ public class char_FlowerHammer_Action_JS : MonoBehaviour {
 			makeDustRight = false;
 			rightDust.Play();
 		}
-		if (hitGroundCrv < 0.4f) {
+		if (hitDustCrv < 0.4f) {
 			makeDustRight = true;
 		}
-		if (hitGroundCrv > -0.4f) {
+		if (hitDustCrv > -0.4f) {
 			makeDustLeft = true;
 		}
 	}

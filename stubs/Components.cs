@@ -85,6 +85,8 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string state;
+        /// <summary>Where Play started the state, in 0..1 of its length.</summary>
+        public float normalizedTime { get; internal set; }
         /// <summary>True for the state's own name or its "Layer.State" form.</summary>
         public bool IsName(string name) => state != null && Short(name) == Short(state);
         static string Short(string n) => n.Substring(n.LastIndexOf('.') + 1);
@@ -93,7 +95,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        [NonSerialized] readonly Dictionary<int, string> states = new Dictionary<int, string>();
+        [NonSerialized] readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
         [NonSerialized] readonly Dictionary<int, float> weights = new Dictionary<int, float>();
 
         public void SetBool(string name, bool value) => parameters[name] = value;
@@ -105,9 +107,9 @@ namespace UnityEngine
         /// <summary>A trigger reads as a true bool until the host clears it.</summary>
         public void SetTrigger(string name) => parameters[name] = true;
         public void SetLayerWeight(int layer, float weight) => weights[layer] = weight;
-        public void Play(string state, int layer = 0, float normalizedTime = 0) => states[layer] = state;
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) =>
-            new AnimatorStateInfo { state = states.TryGetValue(layer, out var s) ? s : null };
+        public void Play(string state, int layer = 0, float normalizedTime = 0) =>
+            states[layer] = new AnimatorStateInfo { state = state, normalizedTime = normalizedTime };
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => states.TryGetValue(layer, out var s) ? s : new AnimatorStateInfo();
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
     }
 

@@ -31,6 +31,8 @@ public class EndTests : SceneTest
         GameObject.FindGameObjectWithTag(Tags.player).transform.position = new Vector3(-4, 0, 0);
         Engine.Run(0.04f);
         Assert.True(mushroom.patroolingState && !mushroom.chasingState);
+        mushroom.Chase();
+        Assert.True(mushroom.chasingState && !mushroom.shootingState);
         anim.SetFloat("DustTrailCrv", 0.5f);
         Engine.Frame();
         Assert.True(mushroom.GetComponent<MadMush_DustTrail>().dustTrail.isPlaying);
@@ -130,6 +132,7 @@ public class EndTests : SceneTest
         Assert.True(spinAnim.GetCurrentAnimatorStateInfo(0).IsName("SpinNode_Pos_360"));
         Assert.Equal(2f, spinAnim.GetFloat("FullRotationSpeed"));
         Assert.True(ballAnim.GetCurrentAnimatorStateInfo(0).IsName("SpinBall_Front_Neg_360"));
+        Assert.NotEqual(spinAnim.GetCurrentAnimatorStateInfo(0).normalizedTime, ballAnim.GetCurrentAnimatorStateInfo(0).normalizedTime);
     }
 
     [Fact]
@@ -150,9 +153,12 @@ public class EndTests : SceneTest
         sound.Box();
         var soundSource = sound.With<AudioSource>();
         sound.With<IndividualSound_Action_JS>();
-        var fly = Obj("FlyFlower");
-        var flyAnim = fly.With<Animator>();
-        fly.With<FlowerFly_Action_JS>();
+        var flyAnims = Enumerable.Range(0, 3).Select(i =>
+        {
+            var fly = Obj("FlyFlower");
+            fly.With<FlowerFly_Action_JS>();
+            return fly.With<Animator>();
+        }).ToArray();
         var legacy = Obj("LegacyFly").With<Animation>();
         legacy.gameObject.With<FlowerFly_ActionLegacy_JS>();
 
@@ -165,8 +171,9 @@ public class EndTests : SceneTest
         hammerAnim.SetFloat("DustCleanCrv", 0.5f);
         Engine.Frame();
         Assert.False(action.leftDust.isPlaying);
-        float idle = flyAnim.GetFloat("IdleSpinRand");
-        Assert.True(idle >= 0 && idle <= 6 && idle == (int)idle);
+        var idles = flyAnims.Select(a => a.GetFloat("IdleSpinRand")).ToArray();
+        Assert.True(idles.All(idle => idle >= 0 && idle <= 6 && idle == (int)idle));
+        Assert.True(idles.Distinct().Count() > 1);
         Assert.Matches("^Idle_0[1-6]$", legacy.playing);
 
         Input.SetAxis("Horizontal", 1);
@@ -319,7 +326,7 @@ public class EndTests : SceneTest
         Assert.Equal(6f, heli.horizontalForce);
         Assert.Equal(heli.transform.position.x, camera.transform.position.x, 0);
         manager.ControlsActivation(0);
-        touch.SendMessage("OnTouchBegan");
+        touch.SendMessage("OnTouchBegin");
         Assert.True(heli.jumping);
         touch.SendMessage("OnTouchEnd");
         Assert.False(heli.jumping);
@@ -392,10 +399,12 @@ public class EndTests : SceneTest
     [Fact]
     public void J33_MusicSurvivesLoadsTakesEachScenesClipKeepsItsTimeAndStopsWhenTold()
     {
-        void Manager(bool play, string clip) =>
-            Obj("MusicManager").With<MusicManager_JS>(m => { m.playIndexMusic = play; m.musicToPlay = clip == null ? null : new AudioClip { name = clip }; });
-        Engine.AddScene("A", 50, () => { Obj("Music").With<AudioSource>().gameObject.With<MusicScript_AllLevels>(); Manager(true, "Theme"); });
-        Engine.AddScene("B", 51, () => Manager(true, "Forest"));
+        var theme = new AudioClip { name = "Theme" };
+        void Manager(bool play, AudioClip clip) =>
+            Obj("MusicManager").With<MusicManager_JS>(m => { m.playIndexMusic = play; m.musicToPlay = clip; });
+        Engine.AddScene("A", 50, () => { Obj("Music").With<AudioSource>(a => a.clip = theme).gameObject.With<MusicScript_AllLevels>(); Manager(true, theme); });
+        Engine.AddScene("A2", 53, () => Manager(true, theme));
+        Engine.AddScene("B", 51, () => Manager(true, new AudioClip { name = "Forest" }));
         Engine.AddScene("C", 52, () => Manager(false, null));
         Application.LoadLevel("A");
         Engine.Frame();
@@ -404,14 +413,29 @@ public class EndTests : SceneTest
         Assert.True(music.isPlaying);
         Assert.Equal(0.5f, music.volume, 1);
         music.time = 12.5f;
+        Application.LoadLevel("A2");
+        Engine.Frame();
+        Assert.Equal(("Theme", 12.5f), (music.clip.name, music.time));
         Application.LoadLevel("B");
         Engine.Run(0.04f);
         Assert.True(music.isPlaying && music.gameObject.activeSelf);
-        Assert.Equal(("Forest", 12.5f), (music.clip.name, music.time));
+        Assert.Equal(("Forest", 0f), (music.clip.name, music.time));
         Assert.True(music.volume < 0.1f);
         Application.LoadLevel("C");
         Engine.Frame();
         Assert.False(music.isPlaying);
+    }
+
+    [Fact]
+    public void J33_ScenesWithoutAMusicManagerLeaveTheMusicOff()
+    {
+        Engine.AddScene("A", 50, () => Obj("Music").With<AudioSource>().gameObject.With<MusicScript_AllLevels>());
+        Engine.AddScene("B", 51, () => { });
+        Application.LoadLevel("A");
+        Engine.Frame();
+        Application.LoadLevel("B");
+        Engine.Frame();
+        Assert.False(GameObject.Find("Music").audio.isPlaying);
     }
 
     [Fact]

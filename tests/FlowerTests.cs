@@ -139,6 +139,17 @@ public class FlowerTests : SceneTest
     }
 
     [Fact]
+    public void J21_AGuideSaddenedWhileItsBridgeRisesLeavesItDown()
+    {
+        var guide = Bridge();
+        guide.MakeHappy();
+        Engine.Run(0.2f);
+        guide.CallMakeSad();
+        Engine.Run(3);
+        Assert.Equal(new[] { false, false, false }, Leaves(guide));
+    }
+
+    [Fact]
     public void J22_ElevatorTriggersChangeItsSpeedsAndTheResetTriggerPutsItBack()
     {
         var elevator = Obj("Elevator", null, Vector3.zero);
@@ -274,7 +285,7 @@ public class FlowerTests : SceneTest
         ball.With<SphereCollider>(s => { s.radius = 0.2f; s.isTrigger = true; });
         ball.With<Rigidbody>();
         ball.With<ParticleSystem>();
-        ball.With<FlowerShootTwin_Ball_JS>(b => b.ballRotateSpeed = 0);
+        ball.With<FlowerShootTwin_Ball_JS>(b => b.ballRotateSpeed = 20);
         Engine.Prefab(ball);
         var shooter = TwinFlower(0, -90, true, ball.transform);
         var catcher = TwinFlower(6, 90, false, ball.transform);

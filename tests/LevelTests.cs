@@ -87,9 +87,12 @@ public class LevelTests : SceneTest
         var carrot = Carrot(new Vector3(-2, 0, 0));
         var heart = Heart(new Vector3(-3.5f, 0, 0));
         var bullet = BulletPickup(new Vector3(-5, 0, 0));
+        var far = Carrot(new Vector3(20, 0, 0));
         var hud = manager.GetComponent<GameManagerGUI_Levels_JS>();
         Engine.Frame();
         Assert.Equal("3", Shown(hud.lifesDigit01));
+        float Spin(Component c) => c.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime;
+        Assert.NotEqual(Spin(carrot), Spin(far));
 
         Input.SetAxis("Horizontal", 1);
         while (manager.carrotCollected == 0) Engine.Frame();
@@ -139,6 +142,27 @@ public class LevelTests : SceneTest
         Assert.Equal(elevator.transform.position.x, hero.transform.position.x, 2);
         Press("Jump");
         Engine.Run(0.3f);
+        Assert.Null(hero.transform.parent);
+    }
+
+    [Fact]
+    public void J22_SteppingOffTheElevatorOntoGroundLeavesIt()
+    {
+        LevelController();
+        var zone = Obj("RaycastZone");
+        zone.Box(40);
+        zone.With<RabyRaycastSwitch_JS>();
+        Ground(-1.5f, -10);
+        var elevator = Obj("Elevator", Tags.parentObject, new Vector3(0, -1.5f, 0));
+        elevator.With<BoxCollider>(b => b.size = new Vector3(3, 1, 3));
+        elevator.With<Animator>();
+        elevator.With<FlowerElevator_Action_JS>();
+        var hero = Hero(Vector3.zero);
+        Engine.Run(0.5f);
+        Assert.Same(elevator.transform, hero.transform.parent);
+        Input.SetAxis("Horizontal", 1);
+        Engine.Run(1);
+        Assert.True(hero.transform.position.x < -3);
         Assert.Null(hero.transform.parent);
     }
 

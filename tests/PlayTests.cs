@@ -34,12 +34,12 @@ public class PlayTests : SceneTest
         }
         Assert.InRange(hero.transform.position.x, -2.6f, -2.2f);
 
-        ios.jumpButton.SendMessage("OnTouchBegan");
+        ios.jumpButton.SendMessage("OnTouchBegin");
         Engine.Frame();
         Assert.True(controller.velocity.y > 15);
         Engine.Run(0.3f);
         Assert.True(controller.velocity.y < 10);
-        ios.shootButton.SendMessage("OnTouchBegan");
+        ios.shootButton.SendMessage("OnTouchBegin");
         Engine.Frame();
         Assert.True(hero.GetComponent<Animator>().GetBool("Shooting"));
 
@@ -70,7 +70,7 @@ public class PlayTests : SceneTest
         var (manager, hero) = Level(DeviceType.TouchDevice);
         Engine.Frame();
         var jump = manager.GetComponent<iOS_Controller_JS>().jumpButton;
-        jump.SendMessage("OnTouchBegan");
+        jump.SendMessage("OnTouchBegin");
         jump.SendMessage("OnTouchEnd");
         Engine.Run(0.2f);
         Assert.Equal(0f, hero.transform.position.y);
@@ -156,6 +156,23 @@ public class PlayTests : SceneTest
         Assert.Equal(5, manager.lifesNum);
         Engine.Run(1);
         Assert.Equal(0, Count("ThrownCarrot(Clone)"));
+    }
+
+    [Fact]
+    public void J16_AHitKicksTheHeroUpOnceWhileTheDamageClipPlays()
+    {
+        var (manager, hero) = Level();
+        manager.carrotCollected = 5;
+        MushroomBullet(new Vector3(3, 0, 0));
+        while (manager.carrotCollected == 5) Engine.Frame();
+        var anim = hero.GetComponent<Animator>();
+        anim.Play("Base Layer.Damage");
+        float top = 0;
+        for (int i = 0; i < 30; i++, Engine.Frame()) top = System.Math.Max(top, hero.transform.position.y);
+        anim.Play("Base Layer.Idle");
+        Engine.Run(0.6f);
+        Assert.InRange(top, 3, 6);
+        Assert.Equal(0f, hero.transform.position.y, 2);
     }
 
     [Fact]
