@@ -124,8 +124,8 @@ public class LevelTests : SceneTest
         Assert.Equal("999995", Shown(hud.carrotDigit01, hud.carrotDigit02, hud.carrotDigit03, hud.bulletDigit01, hud.bulletDigit02, hud.lifesDigit01));
     }
 
-    [Fact]
-    public void J22_ElevatorCarriesTheHeroInItsZoneUntilOutOfReach()
+    /// <summary>A level with a raycast zone and an elevator platform whose top is at y -1.</summary>
+    static GameObject ElevatorInZone(System.Action<FlowerElevator_Action_JS> set = null)
     {
         LevelController();
         var zone = Obj("RaycastZone");
@@ -134,7 +134,14 @@ public class LevelTests : SceneTest
         var elevator = Obj("Elevator", Tags.parentObject, new Vector3(0, -1.5f, 0));
         elevator.With<BoxCollider>(b => b.size = new Vector3(3, 1, 3));
         elevator.With<Animator>();
-        elevator.With<FlowerElevator_Action_JS>(e => { e.isHappy = true; e.horizontalSpeed = 2; });
+        elevator.With(set);
+        return elevator;
+    }
+
+    [Fact]
+    public void J22_ElevatorCarriesTheHeroInItsZoneUntilOutOfReach()
+    {
+        var elevator = ElevatorInZone(e => { e.isHappy = true; e.horizontalSpeed = 2; });
         var hero = Hero(Vector3.zero);
         Engine.Run(2);
         Assert.Same(elevator.transform, hero.transform.parent);
@@ -148,15 +155,8 @@ public class LevelTests : SceneTest
     [Fact]
     public void J22_SteppingOffTheElevatorOntoGroundLeavesIt()
     {
-        LevelController();
-        var zone = Obj("RaycastZone");
-        zone.Box(40);
-        zone.With<RabyRaycastSwitch_JS>();
+        var elevator = ElevatorInZone();
         Ground(-1.5f, -10);
-        var elevator = Obj("Elevator", Tags.parentObject, new Vector3(0, -1.5f, 0));
-        elevator.With<BoxCollider>(b => b.size = new Vector3(3, 1, 3));
-        elevator.With<Animator>();
-        elevator.With<FlowerElevator_Action_JS>();
         var hero = Hero(Vector3.zero);
         Engine.Run(0.5f);
         Assert.Same(elevator.transform, hero.transform.parent);
