@@ -31,7 +31,7 @@ public class ButtonsRun_JS : MonoBehaviour
 
     public virtual void Awake()
     {
-        joystickCharCtrl = ((CharacterController)(((Component)(joystickMoveCtrl)).GetComponent(typeof(CharacterController))));
+        joystickCharCtrl = (CharacterController)joystickMoveCtrl.GetComponent(typeof(CharacterController));
     }
 
     public virtual void Update()
@@ -47,7 +47,7 @@ public class ButtonsRun_JS : MonoBehaviour
         }
         horSpeed = moveLerp;
         moveDirection.x = horSpeed;
-        if ((bool)joystickMoveCtrl)
+        if (joystickMoveCtrl)
         {
             // Moves one unit per frame, not scaled by deltaTime, so speed depends on frame rate.
             joystickCharCtrl.Move(moveDirection);

@@ -23,7 +23,7 @@ public class ChopperTransition_JS : MonoBehaviour
     public virtual void Awake()
     {
         // Requires an object tagged as the helicopter with ChopperMovement_JS at Awake.
-        chopperController = ((ChopperMovement_JS)(((GameObject)(GameObject.FindGameObjectWithTag(Tags.helicopter))).GetComponent(typeof(ChopperMovement_JS))));
+        chopperController = (ChopperMovement_JS)GameObject.FindGameObjectWithTag(Tags.helicopter).GetComponent(typeof(ChopperMovement_JS));
     }
 
     public virtual void OnTouchBegin()

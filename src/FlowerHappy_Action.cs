@@ -63,7 +63,7 @@ public class FlowerHappy_Action : MonoBehaviour {
 		bonusGiven = true;
 		Transform bonusHeart = null;
 		// Gives bonusMin to bonusMax inclusive. With 2 and 5, it gives 2 to 5 hearts.
-		int bonusNumber = (int)Random.Range((float)bonusMinNumber,bonusMaxNumber+0.99f);
+		int bonusNumber = (int)Random.Range(bonusMinNumber,bonusMaxNumber+0.99f);
 		bonusNumber = Mathf.FloorToInt(bonusNumber);
 		yield return new WaitForSeconds(0.25f);
 		for(var i=0; i<bonusNumber; ++i) {

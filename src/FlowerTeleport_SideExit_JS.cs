@@ -14,7 +14,7 @@ public class FlowerTeleport_SideExit_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == Tags.player)
+		if (col.gameObject.tag == Tags.player)
 		{
 			teleportTrigger.SetActive(true);
 		}

@@ -12,7 +12,7 @@ public class FlowerTeleport_TriggerOpen_JS : UnityEngine.MonoBehaviour
 	public virtual void  Awake()
 	{
 		// This object must be a child of an object that has a FlowerTeleport_Action_JS component.
-		parentScript = ((FlowerTeleport_Action_JS)((UnityEngine.Component)transform.parent).GetComponent(typeof(FlowerTeleport_Action_JS)));
+		parentScript = (FlowerTeleport_Action_JS)transform.parent.GetComponent(typeof(FlowerTeleport_Action_JS));
 	}
 	
 	/// <summary>

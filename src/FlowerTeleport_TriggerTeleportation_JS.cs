@@ -15,16 +15,16 @@ public class FlowerTeleport_TriggerTeleportation_JS : UnityEngine.MonoBehaviour
 	{
 		trans = transform;
 		// Needs a parent that carries FlowerTeleport_Action_JS.
-		parentScript = ((FlowerTeleport_Action_JS)((UnityEngine.Component)trans.parent).GetComponent(typeof(FlowerTeleport_Action_JS)));
+		parentScript = (FlowerTeleport_Action_JS)trans.parent.GetComponent(typeof(FlowerTeleport_Action_JS));
 	}
 	
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == Tags.player)
+		if (col.gameObject.tag == Tags.player)
 		{
 			// The coroutine runs on this component, so disabling this object stops a teleport that
 			// is still in progress.
-			StartCoroutine_Auto(parentScript.Teleport(((UnityEngine.Component)col).transform));
+			StartCoroutine_Auto(parentScript.Teleport(col.transform));
 		}
 	}
 	

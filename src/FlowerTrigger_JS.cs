@@ -28,14 +28,14 @@ public class FlowerTrigger_JS : UnityEngine.MonoBehaviour
 	public virtual void  Awake()
 	{
 		trans = transform;
-		anim = ((UnityEngine.Animator)((UnityEngine.Component)trans).GetComponent(typeof(UnityEngine.Animator)));
+		anim = (UnityEngine.Animator)trans.GetComponent(typeof(UnityEngine.Animator));
 		// Found by name. When it is absent, the achievement message is skipped.
 		achievements = UnityEngine.GameObject.Find("Achievements");
 	}
 	
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == "Player")
+		if (col.gameObject.tag == "Player")
 		{
 			anim.SetBool("Pressed", true);
 			audio.Play();
@@ -56,7 +56,7 @@ public class FlowerTrigger_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerExit(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == "Player")
+		if (col.gameObject.tag == "Player")
 		{
 			anim.SetBool("Pressed", false);
 		}

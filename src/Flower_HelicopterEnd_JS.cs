@@ -39,7 +39,7 @@ public class Flower_HelicopterEnd_JS : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == Tags.helicopter)
+		if (col.gameObject.tag == Tags.helicopter)
 		{
 			anim.SetBool("Pressed", true);
 			audio.Play();
@@ -49,7 +49,7 @@ public class Flower_HelicopterEnd_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerExit(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == "Player")
+		if (col.gameObject.tag == "Player")
 		{
 			anim.SetBool("Pressed", false);
 			redParticles.Stop();

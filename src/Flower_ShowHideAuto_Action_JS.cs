@@ -61,7 +61,7 @@ public class Flower_ShowHideAuto_Action_JS : UnityEngine.MonoBehaviour
 		// step.
 		if (randomiseState)
 		{
-			counter -= UnityEngine.Random.Range((float)0.5f, (float)2f);
+			counter -= UnityEngine.Random.Range(0.5f, 2f);
 		}
 		
 		if (collectible != null)

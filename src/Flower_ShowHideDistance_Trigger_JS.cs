@@ -67,7 +67,7 @@ public class Flower_ShowHideDistance_Trigger_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == Tags.zoneTriggerActive)
+		if (col.gameObject.tag == Tags.zoneTriggerActive)
 		{
 			ShowFlower();
 		}
@@ -75,7 +75,7 @@ public class Flower_ShowHideDistance_Trigger_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerExit(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == Tags.zoneTriggerActive)
+		if (col.gameObject.tag == Tags.zoneTriggerActive)
 		{
 			StartCoroutine_Auto(HideFlower());
 		}

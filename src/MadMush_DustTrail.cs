@@ -22,7 +22,7 @@ public class MadMush_DustTrail : UnityEngine.MonoBehaviour
 	public virtual void  Awake()
 	{
 		trans = transform;
-		anim = ((UnityEngine.Animator)((UnityEngine.Component)trans).GetComponent(typeof(UnityEngine.Animator)));
+		anim = (UnityEngine.Animator)trans.GetComponent(typeof(UnityEngine.Animator));
 	}
 	
 	public virtual void  Start()

@@ -21,18 +21,18 @@ public class MadMush_JumpOn_JS : UnityEngine.MonoBehaviour
 	{
 		trans = transform;
 		// The parent must hold MadMushroom_Controller_JS. It is looked up on every hit.
-		transParent = (((UnityEngine.Component)trans.parent).transform);
-		headCollider = ((UnityEngine.SphereCollider)((UnityEngine.Component)trans).GetComponent(typeof(UnityEngine.SphereCollider)));
+		transParent = trans.parent;
+		headCollider = (UnityEngine.SphereCollider)trans.GetComponent(typeof(UnityEngine.SphereCollider));
 	}
 	
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (((UnityEngine.GameObject)col.gameObject).tag == Tags.player)
+		if (col.gameObject.tag == Tags.player)
 		{
 			// The head collider is disabled first, so one landing cannot start JumpOn twice.
 			// Nothing here re-enables it.
 			headCollider.enabled = false;
-			StartCoroutine_Auto(((MadMushroom_Controller_JS)((UnityEngine.Component)transParent).GetComponent(typeof(MadMushroom_Controller_JS))).JumpOn(((UnityEngine.Component)col).gameObject));
+			StartCoroutine_Auto(((MadMushroom_Controller_JS)transParent.GetComponent(typeof(MadMushroom_Controller_JS))).JumpOn(col.gameObject));
 		}
 	}
 	

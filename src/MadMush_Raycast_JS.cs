@@ -49,13 +49,13 @@ public class MadMush_Raycast_JS : UnityEngine.MonoBehaviour
 		{
 			// The ray starts rayYOffset above the pivot and points along the object's forward
 			// axis, up to rayDistance. Only layers in layerMask count.
-			rayStartPos = trans.position + new UnityEngine.Vector3((float)0, rayYOffset, (float)0);
+			rayStartPos = trans.position + new UnityEngine.Vector3(0, rayYOffset, 0);
 			rayDir = transform.TransformDirection(UnityEngine.Vector3.forward);
 			if (UnityEngine.Physics.Raycast(rayStartPos, rayDir, out rayHit, rayDistance, layerMask.value))
 			{
 				// Only the first hit is tested. Any other object in front of the player blocks the
 				// sight line and counts as a lost target.
-				if (((UnityEngine.GameObject)rayHit.collider.gameObject).tag == Tags.player)
+				if (rayHit.collider.gameObject.tag == Tags.player)
 				{
 					mushController.TargetSpot();
 				}

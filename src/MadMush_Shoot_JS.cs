@@ -43,8 +43,8 @@ public class MadMush_Shoot_JS : UnityEngine.MonoBehaviour
 	public virtual void  Awake()
 	{
 		trans = transform;
-		anim = ((UnityEngine.Animator)((UnityEngine.Component)trans).GetComponent(typeof(UnityEngine.Animator)));
-		mushCtrlJS = ((MadMushroom_Controller_JS)((UnityEngine.Component)trans).GetComponent(typeof(MadMushroom_Controller_JS)));
+		anim = (UnityEngine.Animator)trans.GetComponent(typeof(UnityEngine.Animator));
+		mushCtrlJS = (MadMushroom_Controller_JS)trans.GetComponent(typeof(MadMushroom_Controller_JS));
 	}
 	
 	public virtual void  Update()
@@ -71,7 +71,7 @@ public class MadMush_Shoot_JS : UnityEngine.MonoBehaviour
 			bulletDir = trans.TransformDirection(UnityEngine.Vector3.forward * bulletSpeed);
 			// Spawned at the gun with no rotation. Its direction comes only from moveDirection.
 			bulletInstance = ((UnityEngine.Transform)UnityEngine.Object.Instantiate(bullet, bulletGun.position, UnityEngine.Quaternion.identity));
-			bulletScript = ((MushroomBullet_JS)((UnityEngine.Component)bulletInstance).GetComponent(typeof(MushroomBullet_JS)));
+			bulletScript = (MushroomBullet_JS)bulletInstance.GetComponent(typeof(MushroomBullet_JS));
 			bulletScript.moveDirection = bulletDir;
 			bulletScript.lifeTime = bulletLifetime;
 			bulletScript.mushDirection = mushCtrlJS.mushDirection;

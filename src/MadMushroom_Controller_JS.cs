@@ -312,7 +312,7 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 		{
 			// Reacts only to another mushroom's CharacterController, not its box trigger, so one
 			// encounter starts a single turn.
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(col as object), typeof(CharacterController)))
+			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(col), typeof(CharacterController)))
 			{
 				StartCoroutine(ChangeOtherDirection());
 			}

@@ -30,9 +30,9 @@ public class MusicScript_AllLevels : MonoBehaviour
     public virtual void Awake()
     {
         musicManager = GameObject.Find("MusicManager");
-        if ((bool)musicManager)
+        if (musicManager)
         {
-            musicManagerScr = ((MusicManager_JS)(((GameObject)(GameObject.Find("MusicManager"))).GetComponent(typeof(MusicManager_JS))));
+            musicManagerScr = (MusicManager_JS)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager_JS));
         }
         isPlaying = true;
     }
@@ -42,7 +42,7 @@ public class MusicScript_AllLevels : MonoBehaviour
         // Unity does not dedupe persistent objects, so a scene that also contains this object will
         // have two music players.
         DontDestroyOnLoad(gameObject);
-        if ((bool)musicManager)
+        if (musicManager)
         {
             shoudPlayMusic = musicManagerScr.playIndexMusic;
         }
@@ -86,11 +86,11 @@ public class MusicScript_AllLevels : MonoBehaviour
     public virtual void CheckMusicManager()
     {
         musicManager = GameObject.Find("MusicManager");
-        if ((bool)musicManager)
+        if (musicManager)
         {
-            musicManagerScr = ((MusicManager_JS)(((GameObject)(GameObject.Find("MusicManager"))).GetComponent(typeof(MusicManager_JS))));
+            musicManagerScr = (MusicManager_JS)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager_JS));
             musicManagerSound = musicManagerScr.musicToPlay;
-            if (((bool)musicManagerSound) && musicManagerSound != audio.clip)
+            if (musicManagerSound && musicManagerSound != audio.clip)
             {
                 audio.clip = musicManagerSound;
                 // A new clip starts from its beginning, not at the old clip's time.
@@ -99,7 +99,7 @@ public class MusicScript_AllLevels : MonoBehaviour
             }
         }
         // With no MusicManager in this scene, the choice made for an earlier level stands.
-        if ((bool)musicManagerScr)
+        if (musicManagerScr)
         {
             shoudPlayMusic = musicManagerScr.playIndexMusic;
         }

@@ -100,21 +100,21 @@ public class PlayerMovement_JS : MonoBehaviour
     {
         trans = transform;
         anim = ((Animator)(GetComponent(typeof(Animator))));
-        anim.SetLayerWeight(1, ((float)(1)));
-        raycastScript = ((PlayerRaycast_JS)(((Component)(trans)).GetComponent(typeof(PlayerRaycast_JS))));
+        anim.SetLayerWeight(1, 1);
+        raycastScript = (PlayerRaycast_JS)trans.GetComponent(typeof(PlayerRaycast_JS));
         controller = ((CharacterController)(GetComponent(typeof(CharacterController))));
-        damageThrow = ((PlayerDamageThrow_JS)(((Component)(trans)).GetComponent(typeof(PlayerDamageThrow_JS))));
+        damageThrow = (PlayerDamageThrow_JS)trans.GetComponent(typeof(PlayerDamageThrow_JS));
         // Requires an object tagged as the game controller with GameManager_Levels_JS; a missing
         // one throws here.
-        gameController = ((GameManager_Levels_JS)(((GameObject)(GameObject.FindGameObjectWithTag(Tags.gameController))).GetComponent(typeof(GameManager_Levels_JS))));
+        gameController = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
         achievements = GameObject.Find("Achievements");
     }
 
     public virtual void Start()
     {
-        orientLeft = Quaternion.Euler(((float)(0)), -(orientAmount), ((float)(0)));
-        orientRight = Quaternion.Euler(((float)(0)), orientAmount, ((float)(0)));
-        orientFront = Quaternion.Euler(((float)(0)), ((float)(0)), ((float)(0)));
+        orientLeft = Quaternion.Euler(0, -orientAmount, 0);
+        orientRight = Quaternion.Euler(0, orientAmount, 0);
+        orientFront = Quaternion.Euler(0, 0, 0);
         directionFace = orientRight;
         canMove = true;
         isAlive = true;
@@ -174,7 +174,7 @@ public class PlayerMovement_JS : MonoBehaviour
         }
         // Keeps fall speed at or under 25 and upward speed at or under 150 whatever gravity or
         // jump values are set.
-        verticalMove = Mathf.Clamp(verticalMove, ((float)(-25)), ((float)(150)));
+        verticalMove = Mathf.Clamp(verticalMove, -25f, 150f);
         // Restores gravity if it was left at zero while the hero is not dead.
         if (gravity == 0 && !deadState)
         {
@@ -243,7 +243,7 @@ public class PlayerMovement_JS : MonoBehaviour
 
     public virtual void ManageMovement()
     {
-        moveDirection = new Vector3(horizontal, ((float)(0)), ((float)(0)));
+        moveDirection = new Vector3(horizontal, 0, 0);
         // Negative factor because positive input must move along world -x in this scene setup;
         // flipping the sign reverses controls.
         moveDirection *= -speed;
@@ -308,7 +308,7 @@ public class PlayerMovement_JS : MonoBehaviour
         verticalMove = jumpSpeed;
         // The second and later jumps before landing count as double jumps for the achievement.
         ++numberJumps;
-        if (numberJumps > 1 && ((bool)achievements))
+        if (numberJumps > 1 && achievements)
         {
             achievements.SendMessage("DoubleJumpAch", SendMessageOptions.DontRequireReceiver);
         }
@@ -413,7 +413,7 @@ public class PlayerMovement_JS : MonoBehaviour
         // zero ends the game, and a negative value does nothing.
         int lifesNum = gameController.lifesNum;
         Transform rabyGeo = trans.Find("RabyGeos_grp");
-        PlayerShoot_JS shootScript = ((PlayerShoot_JS)(((Component)(trans)).GetComponent(typeof(PlayerShoot_JS))));
+        PlayerShoot_JS shootScript = (PlayerShoot_JS)trans.GetComponent(typeof(PlayerShoot_JS));
         ParticleSystem dyingParticles = null;
         if (lifesNum > 0)
         {
@@ -477,7 +477,7 @@ public class PlayerMovement_JS : MonoBehaviour
         {
             // Hysteresis: plays once when the curve rises above 0.2 and re-arms only after it
             // drops below 0.18, so each footstep peak sounds once.
-            if (!(anim.GetFloat("RunSoundCrv") <= 0.2f) && ((bool)walkSound) && canPlaySound)
+            if (!(anim.GetFloat("RunSoundCrv") <= 0.2f) && walkSound && canPlaySound)
             {
                 audio.PlayOneShot(walkSound);
                 canPlaySound = false;
@@ -492,7 +492,7 @@ public class PlayerMovement_JS : MonoBehaviour
     public virtual void GroundedSound()
     {
         // Plays the landing sound once per touchdown; leaving the ground re-arms it.
-        if (controller.isGrounded && canPlayGroundSound && ((bool)walkSound))
+        if (controller.isGrounded && canPlayGroundSound && walkSound)
         {
             audio.PlayOneShot(walkSound);
             canPlayGroundSound = false;

@@ -37,16 +37,16 @@ public class PlayerParticleEmit_JS : MonoBehaviour
     public virtual void Awake()
     {
         trans = transform;
-        anim = ((Animator)(((Component)(trans)).GetComponent(typeof(Animator))));
-        controller = ((CharacterController)(((Component)(trans)).GetComponent(typeof(CharacterController))));
-        playerMove = ((PlayerMovement_JS)(((Component)(trans)).GetComponent(typeof(PlayerMovement_JS))));
+        anim = (Animator)trans.GetComponent(typeof(Animator));
+        controller = (CharacterController)trans.GetComponent(typeof(CharacterController));
+        playerMove = (PlayerMovement_JS)trans.GetComponent(typeof(PlayerMovement_JS));
     }
 
     public virtual void Start()
     {
         makeDust = true;
         footDust.Stop();
-        trail.emissionRate = ((float)(0));
+        trail.emissionRate = 0;
     }
 
     public virtual void Update()
@@ -110,7 +110,7 @@ public class PlayerParticleEmit_JS : MonoBehaviour
 
     public virtual void StopTrail()
     {
-        trail.emissionRate = ((float)(0));
+        trail.emissionRate = 0;
         trailEmitting = false;
     }
 

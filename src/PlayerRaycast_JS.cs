@@ -42,12 +42,12 @@ public class PlayerRaycast_JS : MonoBehaviour
         if (raycastOn && !playerDead)
         {
             rayDir = trans.TransformDirection(Vector3.down);
-            if (Physics.Raycast(trans.position, rayDir, out hit, rayLength) && ((Component)(hit.transform)).tag == Tags.parentObject)
+            if (Physics.Raycast(trans.position, rayDir, out hit, rayLength) && hit.transform.tag == Tags.parentObject)
             {
                 // Any object with the parentObject tag must carry FlowerElevator_Action_JS,
                 // otherwise this line throws.
                 trans.parent = hit.transform;
-                ((FlowerElevator_Action_JS)(((Component)(hit.transform)).GetComponent(typeof(FlowerElevator_Action_JS)))).isRabyOn = true;
+                ((FlowerElevator_Action_JS)hit.transform.GetComponent(typeof(FlowerElevator_Action_JS))).isRabyOn = true;
             }
             else
             {

@@ -41,7 +41,7 @@ public class PlayerShoot_JS : MonoBehaviour
     {
         trans = transform;
         rabyAnim = ((Animator)(GetComponent(typeof(Animator))));
-        gameManager = ((GameManager_Levels_JS)(((GameObject)(GameObject.FindGameObjectWithTag("GameController"))).GetComponent(typeof(GameManager_Levels_JS))));
+        gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
         achievements = GameObject.Find("Achievements");
     }
 
@@ -67,11 +67,11 @@ public class PlayerShoot_JS : MonoBehaviour
             --bulletsCount;
             gameManager.bullets = gameManager.bullets - 1;
             MoveBullet();
-            if ((bool)achievements)
+            if (achievements)
             {
                 achievements.SendMessage("BulletShotAch", SendMessageOptions.DontRequireReceiver);
             }
-            if ((bool)shootAudio)
+            if (shootAudio)
             {
                 audio.PlayOneShot(shootAudio);
             }
@@ -95,8 +95,8 @@ public class PlayerShoot_JS : MonoBehaviour
     {
         Vector3 dir = trans.TransformDirection(Vector3.forward);
         // A small -z offset on the direction, applied in world space after rotation.
-        dir -= new Vector3(((float)(0)), ((float)(0)), 0.2f);
-        ((HearthBullet_JS)(((Component)(bulletHeart)).GetComponent(typeof(HearthBullet_JS)))).direction = dir;
+        dir -= new Vector3(0, 0, 0.2f);
+        ((HearthBullet_JS)bulletHeart.GetComponent(typeof(HearthBullet_JS))).direction = dir;
     }
 
     public virtual IEnumerator NoBulletsGUI()

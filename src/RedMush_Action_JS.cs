@@ -82,7 +82,7 @@ public class RedMush_Action_JS : MonoBehaviour
 	{
 		// Only the player's CharacterController counts, so other colliders on the player cannot
 		// cause extra bounces.
-		if (col.gameObject.tag == Tags.player && isAwake && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(col as object), typeof(CharacterController)))
+		if (col.gameObject.tag == Tags.player && isAwake && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(col), typeof(CharacterController)))
 		{
 			var rabyScript = (PlayerMovement_JS)col.gameObject.GetComponent(typeof(PlayerMovement_JS));
 			var rabyTrail = (PlayerParticleEmit_JS)col.gameObject.GetComponent(typeof(PlayerParticleEmit_JS));

@@ -38,7 +38,7 @@ public class ScreenTouch_JS : UnityEngine.MonoBehaviour
                 if (UnityEngine.Input.GetTouch(i).phase == TouchPhase.Began)
                 {
                     // Raycasts through the camera on this same object.
-                    UnityEngine.Ray ray = this.camera.ScreenPointToRay((UnityEngine.Vector3)UnityEngine.Input.GetTouch(i).position);
+                    UnityEngine.Ray ray = this.camera.ScreenPointToRay(UnityEngine.Input.GetTouch(i).position);
                     if (UnityEngine.Physics.Raycast(ray, out rch) && rch.transform.tag == "buttonToPress")
                     {
                         // Remembers the hit object so the end message reaches it even if the

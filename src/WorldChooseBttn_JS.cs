@@ -50,7 +50,7 @@ public class WorldChooseBttn_JS : UnityEngine.MonoBehaviour
         this.oldPos = this.trans.position;
         // Level 3 reads the key "WorldActive_03". A missing key returns 0, which keeps the
         // Inspector's buttonActive value.
-        this.loadPrefs = UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("WorldActive_0", (object)this.loadWorldLevel));
+        this.loadPrefs = UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("WorldActive_0", this.loadWorldLevel));
         if (this.loadPrefs == 1)
         {
             this.buttonActive = true;
@@ -102,7 +102,7 @@ public class WorldChooseBttn_JS : UnityEngine.MonoBehaviour
 
     public virtual void SaveFlowerState(int newState)
     {
-        UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("WorldActive_0", (object)this.loadWorldLevel), newState);
+        UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("WorldActive_0", this.loadWorldLevel), newState);
         // Saving 0 does not show the lock note again.
         if (newState == 1)
         {
@@ -126,7 +126,7 @@ public class WorldChooseBttn_JS : UnityEngine.MonoBehaviour
         if (this.buttonActive)
         {
             this.gameController.LoadingScreen(true);
-            UnityEngine.Application.LoadLevelAsync(RuntimeServices.op_Addition("World_0", (object)this.loadWorldLevel));
+            UnityEngine.Application.LoadLevelAsync(RuntimeServices.op_Addition("World_0", this.loadWorldLevel));
         }
     }
 
