@@ -60,7 +60,7 @@ public class ChopperMovement_JS : MonoBehaviour {
 		// Hard bounds on height, applied every frame before any movement. This is separate from
 		// upperLimit and lowerLimit, which only decide whether force is applied.
 		float newY = Mathf.Clamp( trans.position.y, 4.1f, 15.5f );
-		trans.position = trans.position = new Vector3(trans.position.x,newY,trans.position.z);
+		trans.position = new Vector3(trans.position.x,newY,trans.position.z);
 
 		
 		//func when it's alive
@@ -81,7 +81,7 @@ public class ChopperMovement_JS : MonoBehaviour {
 			//speed move
 			newVertSpeed = Mathf.Lerp(newVertSpeed, movingForce.y, Time.deltaTime );
 			//move line
-			trans.position = trans.position = new Vector3(trans.position.x, trans.position.y + ( newVertSpeed*(Time.deltaTime*acceleratSpeed) ), trans.position.z);
+			trans.position = new Vector3(trans.position.x, trans.position.y + ( newVertSpeed*(Time.deltaTime*acceleratSpeed) ), trans.position.z);
 		}
 		//out of the level - cinematic
 		else if(endLevel){ 
@@ -99,7 +99,7 @@ public class ChopperMovement_JS : MonoBehaviour {
 		//-------animation
 		AnimateHelicopter();
 		//move line
-		trans.position = trans.position = new Vector3( trans.position.x + ( newHorSpeed*(Time.deltaTime*acceleratSpeed) ), trans.position.y, trans.position.z);
+		trans.position = new Vector3( trans.position.x + ( newHorSpeed*(Time.deltaTime*acceleratSpeed) ), trans.position.y, trans.position.z);
 		//speed move
 		newHorSpeed = Mathf.Lerp( newHorSpeed, movingForce.x, Time.deltaTime );
 		

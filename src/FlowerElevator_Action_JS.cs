@@ -55,21 +55,15 @@ public class FlowerElevator_Action_JS : MonoBehaviour {
 
 	/// <summary>
 	/// Snaps back to start and zeroes current speeds so it restarts from rest; the targets are
-	/// saved and restored unchanged.
+	/// left unchanged.
 	/// </summary>
 	public void ResetElevator () {
 		if (trans.position != startPos) {
-			var horSpeed = horizontalSpeed;
-			var vertSpeed = verticalSpeed;
-			horizontalSpeed = 0;
-			verticalSpeed = 0;
 			newHorSpeed = 0;
 			newVertSpeed = 0;
 			isRabyOn = false;
 
 			trans.position = startPos;
-			horizontalSpeed = horSpeed;
-			verticalSpeed = vertSpeed;
 		}
 	}
 }

@@ -6,15 +6,13 @@ public class FlowerFly_ActionLegacy_JS : MonoBehaviour {
 	private Transform trans;
 	private Animation anim;
 	private int randClip;
-	private float randFloat;
 
 	public void Awake () {
 		trans = transform;
 		anim = trans.GetComponent<Animation>();
 		
 		// Gives 1 to 6 after flooring, picking clips "Idle_01" through "Idle_06".
-		randFloat = Random.Range(1f,6.99f);
-		randClip = Mathf.FloorToInt(randFloat);
+		randClip = Mathf.FloorToInt(Random.Range(1f,6.99f));
 	}
 
 	public void Start () {

@@ -64,7 +64,6 @@ public class FlowerHappy_Action : MonoBehaviour {
 		Transform bonusHeart = null;
 		// Gives bonusMin to bonusMax inclusive. With 2 and 5, it gives 2 to 5 hearts.
 		int bonusNumber = (int)Random.Range(bonusMinNumber,bonusMaxNumber+0.99f);
-		bonusNumber = Mathf.FloorToInt(bonusNumber);
 		yield return new WaitForSeconds(0.25f);
 		for(var i=0; i<bonusNumber; ++i) {
 			var bonusXRange = Random.Range(bonusXForce*-1,bonusXForce);
@@ -80,7 +79,7 @@ public class FlowerHappy_Action : MonoBehaviour {
 
 	public IEnumerator ParticleBurst () {
 		yield return new WaitForSeconds(0.25f);
-		GameObject starBurst = (GameObject)Instantiate(this.starBurst, trans.position + new Vector3(0, 1.5f, 0.5f), Quaternion.identity);
+		Instantiate(starBurst, trans.position + new Vector3(0, 1.5f, 0.5f), Quaternion.identity);
 		// Hides the sad particles for good; a later MakeSad doesn't show them again.
 		sadParticles.gameObject.SetActive(false);
 	}

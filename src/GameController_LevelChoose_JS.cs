@@ -15,7 +15,6 @@ public class GameController_LevelChoose_JS : MonoBehaviour
 		loadingCam.SetActive(false);
 		// Saved so CleanMemory_JS and the world screen reopen on this world.
 		PlayerPrefs.SetInt("CurrentWorld", worldNumber);
-		AudioListener.volume = 1;
 	}
 
 	public void GoBackToWorld ()

@@ -104,7 +104,6 @@ public class GameManager_Levels_JS : MonoBehaviour
         // 0..99, lives 0..lifesLimit.
         this.carrotCollected = Mathf.Clamp(this.carrotCollected, 0, 999);
         this.bullets = Mathf.Clamp(this.bullets, 0, 99);
-        this.bullets = Mathf.Clamp(this.bullets, 0, 99);
         this.lifesNum = Mathf.Clamp(this.lifesNum, 0, this.lifesLimit);
         // The fade rises 0.2 per second, so from 0 it reaches 1 after about 5 seconds.
         if (this.increaseVolume)

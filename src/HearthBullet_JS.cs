@@ -40,8 +40,7 @@ public class HearthBullet_JS : MonoBehaviour
         // Holds the shot on the z = 0 plane, whatever drifted it off.
         if(trans.position.z > 0 || trans.position.z < 0)
         {
-            Vector3 temp;
-            trans.position = temp = new Vector3(trans.position.x,trans.position.y,0);
+            trans.position = new Vector3(trans.position.x,trans.position.y,0);
         }
     }
     /// <summary>

@@ -40,10 +40,9 @@ public class OuyaController_JS : MonoBehaviour
     /// </summary>
     public virtual void SwitchResolutionEnum()
     {
-        ScreenResolution scr = this.screenResolution;
-        if (scr == ScreenResolution.fullHd)
+        if (this.screenResolution == ScreenResolution.fullHd)
             this.screenResolution = ScreenResolution.halfHd;
-        else if (scr == ScreenResolution.halfHd)
+        else if (this.screenResolution == ScreenResolution.halfHd)
             this.screenResolution = ScreenResolution.fullHd;
     }
 
@@ -52,13 +51,12 @@ public class OuyaController_JS : MonoBehaviour
     /// </summary>
     public virtual void AdjustResolution()
     {
-        ScreenResolution scr = this.screenResolution;
-        if (scr == ScreenResolution.fullHd)
+        if (this.screenResolution == ScreenResolution.fullHd)
         {
             this.screenWidth = 1920;
             this.screenHeight = 1080;
         }
-        else if (scr == ScreenResolution.halfHd)
+        else if (this.screenResolution == ScreenResolution.halfHd)
         {
             this.screenWidth = 1280;
             this.screenHeight = 720;

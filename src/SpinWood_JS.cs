@@ -24,13 +24,11 @@ public class SpinWood_JS : MonoBehaviour
     }
     public void OnEnable()
     {
-        // Animator layer 0.
-        int t = 0;
         // Only 1 or -1 start a spin. Other values leave the current state playing.
         if(directionOfRotation == 1)
-        anim.Play("SpinNode_Pos_360",t,randomValue);
+        anim.Play("SpinNode_Pos_360",0,randomValue);
         if(directionOfRotation == -1)
-        anim.Play("SpinNode_Neg_360",t,randomValue);
+        anim.Play("SpinNode_Neg_360",0,randomValue);
         anim.SetFloat("FullRotationSpeed",rotationSpeed);
     }
     public void OnTriggerEnter(Collider col)

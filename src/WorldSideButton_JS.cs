@@ -17,9 +17,8 @@ public class WorldSideButton_JS : UnityEngine.MonoBehaviour
 
     public virtual void OnMouseUp()
     {
-        WorldsSlide_JS worldsSlide = this.worldButtonsSlide;
         // Only adds the step here; WorldsSlide clamps the page on its next Update.
-        worldsSlide.currentPage = worldsSlide.currentPage + this.newPage;
+        this.worldButtonsSlide.currentPage = this.worldButtonsSlide.currentPage + this.newPage;
     }
 
     public virtual void SlideLeft()
