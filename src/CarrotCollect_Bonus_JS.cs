@@ -23,7 +23,7 @@ public class CarrotCollect_Bonus_JS : MonoBehaviour
     public virtual void Awake()
     {
         this.trans = this.transform;
-        this.gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+        this.gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
         this.achievements = GameObject.Find("Achievements");
     }
 

@@ -24,7 +24,7 @@ public class CarrotCollect_JS : MonoBehaviour
     {
         this.trans = this.transform;
         this.anim = (Animator) this.trans.GetComponent(typeof(Animator));
-        this.gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+        this.gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
         // randomValue is a normalized start time in 0..1, so carrots do not rotate in step; it is
         // drawn here because OnEnable, which uses it, runs before Start.
         this.randomValue = UnityEngine.Random.Range(0f, 1f);

@@ -24,7 +24,7 @@ public class CarrotCollect_Legacy_JS : MonoBehaviour
     {
         trans = transform;
         anim = (Animation) trans.GetComponent(typeof(Animation));
-        gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+        gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
         achievements = GameObject.Find("Achievements");
     }
     public void OnEnable()

@@ -124,7 +124,7 @@ public class ChopperMovement_JS : MonoBehaviour {
 	
 	
 	new public void OnTriggerStay(Collider col) {
-		if(col.tag == "StaticObject" || col.tag == Tags.flowerTrigger) { groundCollision = true; }
+		if(col.tag == Tags.staticObject || col.tag == Tags.flowerTrigger) { groundCollision = true; }
 	}
 
 	//--------death functions

@@ -22,7 +22,7 @@ public class Collectible_BulletLegacy_JS : MonoBehaviour
     {
         trans = transform;
         anim = (Animation) trans.GetComponent(typeof(Animation));
-        gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+        gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
     }
     public void OnEnable()
     {

@@ -25,7 +25,7 @@ public class FlowerHappy_Action : MonoBehaviour {
 		anim = trans.GetComponent<Animator>();
 		// Needs an object tagged GameController holding GameManager_Levels_JS in the scene at
 		// Awake.
-		gameManager = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager_Levels_JS>();
+		gameManager = GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent<GameManager_Levels_JS>();
 		
 		achievements = GameObject.Find("Achievements");
 	}

@@ -35,7 +35,7 @@ public class FlowerTrigger_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerEnter(UnityEngine.Collider col)
 	{
-		if (col.gameObject.tag == "Player")
+		if (col.gameObject.tag == Tags.player)
 		{
 			anim.SetBool("Pressed", true);
 			audio.Play();
@@ -56,7 +56,7 @@ public class FlowerTrigger_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerExit(UnityEngine.Collider col)
 	{
-		if (col.gameObject.tag == "Player")
+		if (col.gameObject.tag == Tags.player)
 		{
 			anim.SetBool("Pressed", false);
 		}

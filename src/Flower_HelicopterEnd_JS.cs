@@ -49,7 +49,7 @@ public class Flower_HelicopterEnd_JS : UnityEngine.MonoBehaviour
 	
 	public virtual void  OnTriggerExit(UnityEngine.Collider col)
 	{
-		if (col.gameObject.tag == "Player")
+		if (col.gameObject.tag == Tags.player)
 		{
 			anim.SetBool("Pressed", false);
 			redParticles.Stop();

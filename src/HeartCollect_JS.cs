@@ -24,7 +24,7 @@ public class HeartCollect_JS : MonoBehaviour
     {
         trans = transform;
         anim = (Animator) trans.GetComponent(typeof(Animator));
-        gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+        gameManager = (GameManager_Levels_JS) GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
     }
     public void OnEnable()
     {

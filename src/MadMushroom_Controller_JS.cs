@@ -145,7 +145,7 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 		this.controller = (CharacterController)trans.GetComponent(typeof(CharacterController));
 		this.boxTrigger = (BoxCollider)trans.GetComponent(typeof(BoxCollider));
 		this.raycastScript = (MadMush_Raycast_JS)trans.GetComponent(typeof(MadMush_Raycast_JS));
-		this.gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+		this.gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
 		this.sleepParticles.gameObject.SetActive(false);
 		this.achievements = GameObject.Find("Achievements");
 	}
@@ -347,7 +347,7 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns to the direction set on the trigger; the 0 case flips the current facing. Each turn
+	/// Turns to the direction set on the trigger; ChangeOpposite flips the current facing. Each turn
 	/// halts patrol for two waitTimeBeforeTurn pauses.
 	/// </summary>
 	public virtual IEnumerator StaticObjectCollision(GameObject trigger)
@@ -358,7 +358,7 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 			var newDirection = trigger.GetComponent<MadMush_ChangeDirTrigger_JS>().changeDirectionTo;
 			switch (newDirection)
 			{
-				case 0:
+				case ChangeDirectionTo.ChangeOpposite:
 					StartCoroutine(ChangeOtherDirection());
 					break;
 				case ChangeDirectionTo.ChangeLeft:

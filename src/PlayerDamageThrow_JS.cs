@@ -15,7 +15,7 @@ public class PlayerDamageThrow_JS : MonoBehaviour {
 	private GameManager_Levels_JS gameManager;
 	
 	new public void Awake() {
-		gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+		gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
 	}
 	
 	new public void Start() {

@@ -41,7 +41,7 @@ public class PlayerShoot_JS : MonoBehaviour
     {
         trans = transform;
         rabyAnim = ((Animator)(GetComponent(typeof(Animator))));
-        gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameManager_Levels_JS));
+        gameManager = (GameManager_Levels_JS)GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent(typeof(GameManager_Levels_JS));
         achievements = GameObject.Find("Achievements");
     }
 

@@ -11,7 +11,7 @@ public class ShootTransition_JS : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        this.playerController = (PlayerMovement_JS)UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(PlayerMovement_JS));
+        this.playerController = (PlayerMovement_JS)UnityEngine.GameObject.FindGameObjectWithTag(Tags.player).GetComponent(typeof(PlayerMovement_JS));
     }
 
     public virtual void Update()
