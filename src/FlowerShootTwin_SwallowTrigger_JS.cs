@@ -3,11 +3,11 @@ using UnityEngine;
 public class FlowerShootTwin_SwallowTrigger_JS : MonoBehaviour
 {
 	
-	private FlowerShootTwin_Action_JS		transParent;
+	private FlowerShootTwin_Action_JS		parentScript;
 	
 	void Awake () 
 	{
-		transParent = transform.parent.GetComponent("FlowerShootTwin_Action_JS") as FlowerShootTwin_Action_JS;
+		parentScript = transform.parent.GetComponent("FlowerShootTwin_Action_JS") as FlowerShootTwin_Action_JS;
 	}
 	
 	void OnTriggerEnter(Collider col)
@@ -16,8 +16,8 @@ public class FlowerShootTwin_SwallowTrigger_JS : MonoBehaviour
 		{
 			// The ball reference is replaced after the coroutine starts; ReceiveBall reads it only
 			// after its 0.35 second wait.
-			StartCoroutine(transParent.ReceiveBall());
-			transParent.ballClone = col.transform;
+			StartCoroutine(parentScript.ReceiveBall());
+			parentScript.ballClone = col.transform;
 		}
 	}
 }

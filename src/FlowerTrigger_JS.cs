@@ -65,15 +65,15 @@ public class FlowerTrigger_JS : UnityEngine.MonoBehaviour
 	public virtual void  OpenDoors()
 	{
 		doorOpen = true;
-		TunnelDoor_JS a= null;
+		TunnelDoor_JS door= null;
 		// Walks tunnelDoors through the Boo runtime, casting each entry to TunnelDoor_JS. All
 		// doors open in parallel coroutines.
-		System.Collections.IEnumerator iterator1 = Boo.Lang.Runtime.RuntimeServices.GetEnumerable(tunnelDoors).GetEnumerator();
-		while(iterator1.MoveNext())
+		System.Collections.IEnumerator iterator = Boo.Lang.Runtime.RuntimeServices.GetEnumerable(tunnelDoors).GetEnumerator();
+		while(iterator.MoveNext())
 		{
-			object i1 = iterator1.Current;
-			a = ((TunnelDoor_JS)Boo.Lang.Runtime.RuntimeServices.Coerce(i1, typeof(TunnelDoor_JS)));
-			StartCoroutine_Auto(a.OpenDoor());
+			object current = iterator.Current;
+			door = ((TunnelDoor_JS)Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(TunnelDoor_JS)));
+			StartCoroutine_Auto(door.OpenDoor());
 		}
 		
 		redParticles.Stop();

@@ -47,18 +47,18 @@ public class GameManagerGUI_Levels_JS : MonoBehaviour
 		bulletsCollected = Mathf.Clamp(bulletsCollected, 0, 99);
 		int firstNum = 0;
 		int secondNum = 0;
-		string carrot = bulletsCollected.ToString();
+		string digits = bulletsCollected.ToString();
 
 		if (bulletsCollected < 10)
 		{
 			firstNum = 0;
-			secondNum = int.Parse (carrot[0].ToString());
+			secondNum = int.Parse (digits[0].ToString());
 		}
 		
 		else if (bulletsCollected >= 10 && bulletsCollected < 100)
 		{
-			firstNum = int.Parse (carrot[0].ToString());
-			secondNum = int.Parse (carrot[1].ToString());
+			firstNum = int.Parse (digits[0].ToString());
+			secondNum = int.Parse (digits[1].ToString());
 		}
 		
 		bulletDigit01.texture = numberTextures[firstNum];

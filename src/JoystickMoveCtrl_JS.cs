@@ -25,10 +25,10 @@ public class JoystickMoveCtrl_JS : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         this.newPos = this.trans.position;
-        UnityEngine.Vector3 vector3 = this.newPos - this.oldPos;
+        UnityEngine.Vector3 displacement = this.newPos - this.oldPos;
         // Velocity is in units per second, and x is then clamped to [-1, 1]. For example, a move
         // of 0.1 in a 0.02 s frame gives 5, which is stored as 1.
-        this.velocity = vector3 / UnityEngine.Time.deltaTime;
+        this.velocity = displacement / UnityEngine.Time.deltaTime;
         this.oldPos = this.newPos;
         this.velocity.x = Mathf.Clamp(this.velocity.x, -1f, 1f);
     }

@@ -36,45 +36,45 @@ public class LockNoteUI_JS : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void SplitNumberDigits()
     {
-        int num = 0;
-        int num2 = 0;
-        int num3 = 0;
-        int num4 = 0;
-        string text = this.carrotsToDisplay.ToString();
+        int firstNum = 0;
+        int secondNum = 0;
+        int thirdNum = 0;
+        int fourthNum = 0;
+        string digits = this.carrotsToDisplay.ToString();
         if (this.carrotsToDisplay < 10)
         {
-            num = 0;
-            num2 = 0;
-            num3 = 0;
-            num4 = int.Parse(text[0].ToString());
+            firstNum = 0;
+            secondNum = 0;
+            thirdNum = 0;
+            fourthNum = int.Parse(digits[0].ToString());
         }
         else if (this.carrotsToDisplay >= 10 && this.carrotsToDisplay < 100)
         {
-            num = 0;
-            num2 = 0;
-            num3 = int.Parse(text[0].ToString());
-            num4 = int.Parse(text[1].ToString());
+            firstNum = 0;
+            secondNum = 0;
+            thirdNum = int.Parse(digits[0].ToString());
+            fourthNum = int.Parse(digits[1].ToString());
         }
         else if (this.carrotsToDisplay >= 100 && this.carrotsToDisplay < 1000)
         {
-            num = 0;
-            num2 = int.Parse(text[0].ToString());
-            num3 = int.Parse(text[1].ToString());
-            num4 = int.Parse(text[2].ToString());
+            firstNum = 0;
+            secondNum = int.Parse(digits[0].ToString());
+            thirdNum = int.Parse(digits[1].ToString());
+            fourthNum = int.Parse(digits[2].ToString());
         }
         else if (this.carrotsToDisplay >= 1000)
         {
-            num = int.Parse(text[0].ToString());
-            num2 = int.Parse(text[1].ToString());
-            num3 = int.Parse(text[2].ToString());
-            num4 = int.Parse(text[3].ToString());
+            firstNum = int.Parse(digits[0].ToString());
+            secondNum = int.Parse(digits[1].ToString());
+            thirdNum = int.Parse(digits[2].ToString());
+            fourthNum = int.Parse(digits[3].ToString());
         }
 
         // numbers must hold one texture per digit, indexed 0 to 9.
-        this.digitPlanes[0].material.mainTexture = this.numbers[num];
-        this.digitPlanes[1].material.mainTexture = this.numbers[num2];
-        this.digitPlanes[2].material.mainTexture = this.numbers[num3];
-        this.digitPlanes[3].material.mainTexture = this.numbers[num4];
+        this.digitPlanes[0].material.mainTexture = this.numbers[firstNum];
+        this.digitPlanes[1].material.mainTexture = this.numbers[secondNum];
+        this.digitPlanes[2].material.mainTexture = this.numbers[thirdNum];
+        this.digitPlanes[3].material.mainTexture = this.numbers[fourthNum];
     }
 
     public virtual void OnTouchBegin()

@@ -242,9 +242,9 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 		// Keeps the mushroom on the z = 0 plane so collisions cannot push it off the 2D track.
 		if (trans.position.z != 0)
 		{
-			Vector3 tansPos = trans.position;
-			tansPos.z = 0;
-			this.trans.position = tansPos;
+			Vector3 transPos = trans.position;
+			transPos.z = 0;
+			this.trans.position = transPos;
 		}
 		this.anim.SetBool("ChangeDirection", changeDirection);
 		this.anim.SetBool("JumpedOver", jumpedOver);

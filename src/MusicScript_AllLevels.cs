@@ -16,7 +16,7 @@ using UnityScript.Lang;
 public class MusicScript_AllLevels : MonoBehaviour
 {
     protected float currentMusicTime;
-    protected bool shoudPlayMusic;
+    protected bool shouldPlayMusic;
     protected bool isPlaying;
     protected GameObject musicManager;
     protected MusicManager_JS musicManagerScr;
@@ -44,16 +44,16 @@ public class MusicScript_AllLevels : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         if (musicManager)
         {
-            shoudPlayMusic = musicManagerScr.playIndexMusic;
+            shouldPlayMusic = musicManagerScr.playIndexMusic;
         }
-        if (shoudPlayMusic)
+        if (shouldPlayMusic)
         {
             PlayMusic();
             IncreaseVolume();
         }
         else
         {
-            if (!shoudPlayMusic)
+            if (!shouldPlayMusic)
             {
                 StopMusic();
             }
@@ -101,15 +101,15 @@ public class MusicScript_AllLevels : MonoBehaviour
         // With no MusicManager in this scene, the choice made for an earlier level stands.
         if (musicManagerScr)
         {
-            shoudPlayMusic = musicManagerScr.playIndexMusic;
+            shouldPlayMusic = musicManagerScr.playIndexMusic;
         }
-        if (shoudPlayMusic)
+        if (shouldPlayMusic)
         {
             PlayMusic();
         }
         else
         {
-            if (!shoudPlayMusic)
+            if (!shouldPlayMusic)
             {
                 StopMusic();
             }

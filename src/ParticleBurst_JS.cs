@@ -8,10 +8,10 @@ using UnityEngine;
 [System.Serializable]
 public class ParticleBurst_JS : MonoBehaviour
 {
-    GameObject trans;
+    GameObject burst;
     public void Awake()
     {
-        trans = gameObject;
+        burst = gameObject;
     }
     public void Start()
     {
@@ -20,7 +20,7 @@ public class ParticleBurst_JS : MonoBehaviour
     public System.Collections.IEnumerator RemoveBurst()
     {
         // Half a second longer than the start lifetime: 2 s gives 2.5 s.
-        yield return new WaitForSeconds(trans.particleSystem.startLifetime+0.5f);
-        UnityEngine.Object.Destroy(trans);
+        yield return new WaitForSeconds(burst.particleSystem.startLifetime+0.5f);
+        UnityEngine.Object.Destroy(burst);
     }
 }

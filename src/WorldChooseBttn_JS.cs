@@ -70,8 +70,8 @@ public class WorldChooseBttn_JS : UnityEngine.MonoBehaviour
     {
         this.anim.SetBool("FlowerActive", this.buttonActive);
         this.newPos = this.transform.position;
-        UnityEngine.Vector3 value = this.newPos - this.oldPos;
-        this.velocity = value / UnityEngine.Time.deltaTime;
+        UnityEngine.Vector3 displacement = this.newPos - this.oldPos;
+        this.velocity = displacement / UnityEngine.Time.deltaTime;
         this.oldPos = this.newPos;
         // Both colliders are turned off while the page slides faster than 0.85 units/s, so a swipe
         // does not press a flower.
