@@ -1,9 +1,6 @@
 using System;
-using Boo.Lang.Runtime;
 using System.Collections;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class MadMushroom_Controller_JS : MonoBehaviour

@@ -1,13 +1,7 @@
 using System;
 using System.Collections;
-#pragma warning disable 219
-#pragma warning disable 414
-#pragma warning disable 168
-#pragma warning disable 108
-#pragma warning disable 162
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Drives the hero through a CharacterController; input, jump and shooting requests arrive through

@@ -1,13 +1,6 @@
 using System;
 using System.Collections;
-#pragma warning disable 219
-#pragma warning disable 414
-#pragma warning disable 168
-#pragma warning disable 108
-#pragma warning disable 162
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Fires a heart bullet at a peak of the ShootCrv animation curve, paying for it from the game

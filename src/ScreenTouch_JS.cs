@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Sends touch begin and end messages to objects tagged "buttonToPress", tracking each fingerId

@@ -3,10 +3,6 @@
 using System;
 using System.Collections;
 
-namespace Boo.Lang
-{
-}
-
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
