@@ -34,7 +34,6 @@ public class FlowerJump_Action_JS : MonoBehaviour {
 		// The exact-type check ignores the player's other colliders, so only the
 		// CharacterController triggers the jump.
 		if(col.gameObject.tag == Tags.player && isHappy && col.GetType() == typeof(CharacterController)) {
-			PlayerMovement_JS playerScript = col.gameObject.GetComponent<PlayerMovement_JS>();
 			PlayerParticleEmit_JS playerParticles = col.gameObject.GetComponent<PlayerParticleEmit_JS>();
 			// The jump is passed through static fields on the player class, which it reads to
 			// perform the jump.

@@ -426,7 +426,6 @@ public class MadMushroom_Controller_JS : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator JumpOn(GameObject hit)
 	{
-		var rabyScript = (PlayerMovement_JS)hit.GetComponent(typeof(PlayerMovement_JS));
 		var rabyTrail = (PlayerParticleEmit_JS)hit.GetComponent(typeof(PlayerParticleEmit_JS));
 		this.isAlive = false;
 		PlayerMovement_JS.jumpOffHeight = jumpKick;

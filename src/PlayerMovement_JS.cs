@@ -408,7 +408,6 @@ public class PlayerMovement_JS : MonoBehaviour
         int lifesNum = gameController.lifesNum;
         Transform rabyGeo = trans.Find("RabyGeos_grp");
         PlayerShoot_JS shootScript = (PlayerShoot_JS)trans.GetComponent(typeof(PlayerShoot_JS));
-        ParticleSystem dyingParticles = null;
         if (lifesNum > 0)
         {
             gameController.lifesNum = gameController.lifesNum - 1;
@@ -423,14 +422,13 @@ public class PlayerMovement_JS : MonoBehaviour
             isAlive = false;
             audio.Stop();
             audio.PlayOneShot(dieSound);
-            trans.parent = null;
             // The controller is disabled so the position can be set directly and no collisions
             // happen while hidden.
             controller.enabled = false;
             shootScript.shootEnabled = false;
             rabyGeo.gameObject.SetActive(false);
             gravity = 0;
-            dyingParticles = ((ParticleSystem)(UnityEngine.Object.Instantiate(deadParticle, trans.position, Quaternion.identity)));
+            UnityEngine.Object.Instantiate(deadParticle, trans.position, Quaternion.identity);
             // 1.5 s of death effect, then a move to the checkpoint, then 0.5 s hidden before
             // control returns: 2 s in total.
             yield return new WaitForSeconds(1.5f);
@@ -457,7 +455,7 @@ public class PlayerMovement_JS : MonoBehaviour
                 rabyGeo.gameObject.SetActive(false);
                 gravity = 0;
                 verticalMove = 0;
-                dyingParticles = ((ParticleSystem)(UnityEngine.Object.Instantiate(deadParticle, trans.position, Quaternion.identity)));
+                UnityEngine.Object.Instantiate(deadParticle, trans.position, Quaternion.identity);
                 // With no lives left the hero is never re-enabled; the game manager's coroutine
                 // takes over.
                 StartCoroutine_Auto(gameController.OutOfLifes());

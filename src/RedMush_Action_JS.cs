@@ -81,7 +81,6 @@ public class RedMush_Action_JS : MonoBehaviour
 		// cause extra bounces.
 		if (col.gameObject.tag == Tags.player && isAwake && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(col), typeof(CharacterController)))
 		{
-			var rabyScript = (PlayerMovement_JS)col.gameObject.GetComponent(typeof(PlayerMovement_JS));
 			var rabyTrail = (PlayerParticleEmit_JS)col.gameObject.GetComponent(typeof(PlayerParticleEmit_JS));
 			PlayerMovement_JS.jumpOffHeight = jumpKick;
 			PlayerMovement_JS.jumpOn = true;
