@@ -25,7 +25,7 @@ public class MusicScript_AllLevels : MonoBehaviour
         musicManager = GameObject.Find("MusicManager");
         if (musicManager)
         {
-            musicManagerScr = (MusicManager_JS)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager_JS));
+            musicManagerScr = (MusicManager_JS)musicManager.GetComponent(typeof(MusicManager_JS));
         }
         isPlaying = true;
     }
@@ -81,7 +81,7 @@ public class MusicScript_AllLevels : MonoBehaviour
         musicManager = GameObject.Find("MusicManager");
         if (musicManager)
         {
-            musicManagerScr = (MusicManager_JS)GameObject.Find("MusicManager").GetComponent(typeof(MusicManager_JS));
+            musicManagerScr = (MusicManager_JS)musicManager.GetComponent(typeof(MusicManager_JS));
             musicManagerSound = musicManagerScr.musicToPlay;
             if (musicManagerSound && musicManagerSound != audio.clip)
             {
